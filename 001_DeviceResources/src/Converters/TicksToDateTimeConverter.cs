@@ -1,0 +1,39 @@
+using System;
+using System.Globalization;
+using System.Windows.Data;
+
+namespace Device.Resources.Converters
+{
+    /// <summary>
+    /// Converter ticks to datetime;
+    /// </summary>
+    public class TicksToDateTimeConverter : IValueConverter
+    {
+        #region IValueConverter Members
+
+        /// <summary>
+        /// Expects a long tick count and throws for any other type.
+        /// </summary>
+        object IValueConverter.Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            var dt = new DateTime((long)value);
+
+            // The hh specifier is the 12-hour clock with no AM/PM marker, so 13:00 and 01:00
+            // display alike.
+            return(dt.ToString("dd.MM.yyyy hh:mm:ss"));
+        }
+
+        object IValueConverter.ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            var str =(DateTime)value;
+
+            var dt = str.Ticks;
+
+            return (dt);
+        }
+
+        #endregion
+
+       
+    }
+}

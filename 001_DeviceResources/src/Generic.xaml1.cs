@@ -1,0 +1,16 @@
+namespace Device.Resources
+{
+    public partial class CBM_XamColorPicker_Resources
+    {
+        #region Constructors
+
+        /// <summary>
+        /// Partial class that pairs with the same-named XAML dictionary through x:Class.
+        /// </summary>
+        public CBM_XamColorPicker_Resources()
+        {
+        }
+
+        #endregion Constructors
+    }
+}

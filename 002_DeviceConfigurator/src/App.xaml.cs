@@ -1,0 +1,118 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.ComponentModel.DataAnnotations;
+using System.Reflection;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Markup;
+using Device.Base.Extensions;
+using Device.Resources;
+using Microsoft.Practices.Prism.Mvvm;
+using Microsoft.Practices.Unity;
+using Newtonsoft.Json;
+using Device.Resources.Classes;
+
+namespace Device.Configurator
+{
+    /// <summary>
+    /// Interaktionslogik für "App.xaml"
+    /// </summary>
+    public partial class App : Application
+    {
+        static App()
+        {
+            // Load the core library when it exists in the configured library directory.
+            if (!string.IsNullOrEmpty(UserSettings.Default.LibraryPath))
+            {
+                if (UserSettings.Default.LibraryPath.ContainsFile("MO10UCF1.dll"))
+                    Lib.lib.LoadCoreDLL(UserSettings.Default.LibraryPath);
+            }
+
+
+            // Use CommonApplicationData instead of LocalApplicationData, because we already have two 
+            // folders in localappdata, we do not want a third one. --> We don't want to create a mess
+            // for our costumers. :-) --> The user would ask himself X: Why is there a CB-Configurator
+            // Folder C:/User/[UserName]/Appdata/Local/[CB-Configurator]?
+            string targetDir = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\PrineRia\";
+
+            if (!Directory.Exists(targetDir))
+            {
+                // C:/ProgramData/PrineRia/
+                var info = Directory.CreateDirectory(targetDir);
+            }
+            // the following code is needed to control the language of datepicker controls
+            FrameworkElement.LanguageProperty.OverrideMetadata(typeof(FrameworkElement), new FrameworkPropertyMetadata(XmlLanguage.GetLanguage(CultureInfo.CurrentCulture.IetfLanguageTag)));
+        }
+        /// <summary>
+        /// Override the <see cref="OnStartup"/> method.
+        /// </summary>
+        /// <param name="e"></param>
+        protected override void OnStartup(StartupEventArgs e)
+        {
+            JsonConvert.DefaultSettings = () => new JsonSerializerSettings
+            {
+                TypeNameHandling = TypeNameHandling.Auto,
+                Formatting = Formatting.Indented,
+                ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
+                MissingMemberHandling = MissingMemberHandling.Ignore
+            };
+
+            EventManager.RegisterClassHandler(typeof(TextBox), UIElement.GotFocusEvent, new RoutedEventHandler(TextBox_GotFocus));
+            EventManager.RegisterClassHandler(typeof(TextBox), FrameworkElement.SizeChangedEvent, new RoutedEventHandler(TextBox_Loaded), true);
+
+            base.OnStartup(e);
+
+            // Initialize our prototype bootstrapper and run
+            QuickStartBootstrapper bootstrapper = new QuickStartBootstrapper();
+            bootstrapper.Run();
+        }
+        private void TextBox_Loaded(Object sender, RoutedEventArgs e) 
+        {
+            var tb = sender as TextBox;
+            if (tb != null && !tb.IsReadOnly)
+            {
+                var context = tb.DataContext;                
+                var expression = tb.GetBindingExpression(TextBox.TextProperty);
+                if(context != null && expression != null)
+                {
+                    System.Reflection.PropertyInfo prop;
+
+                    if (expression.ParentBinding.Path.Path.Contains('.'))
+                    {
+                                                
+                        var paths = expression.ParentBinding.Path.Path.Split('.');
+
+                        var parent = context.GetType().GetProperty(paths[0]);
+                        prop = parent != null ? parent.PropertyType.GetProperty(paths[1]) : null;
+                    }
+                    else
+                    {
+                        prop = context.GetType().GetProperty(expression.ParentBinding.Path.Path);
+                    }
+                    
+
+                    if(prop != null)
+                    {
+                        StringLengthAttribute length = prop.GetCustomAttributes(typeof(StringLengthAttribute), true).FirstOrDefault() as StringLengthAttribute;
+
+                        if (length != null)
+                        {
+                            tb.MaxLength = (int)length.MaximumLength;
+                        }    
+                    }                    
+
+                }
+            }
+        }
+        private void TextBox_GotFocus(object sender, RoutedEventArgs e)
+        {
+            var t = sender as TextBox;
+            if (t != null)
+            {
+                t.SelectAll();
+            }
+        }
+    }
+}

@@ -1,0 +1,409 @@
+using Device.Base.BaseClasses;
+using Device.Base.Classes;
+using Device.Base.Events;
+using Device.Base.Extensions;
+using Device.Base.Interfaces;
+using Device.Base.Messages;
+using Device.Configurator.Interfaces;
+using Device.Configurator.Views;
+using Device.Configurator.Views.Wizard;
+using Infragistics.Controls.Menus;
+using Microsoft.Practices.Prism.Commands;
+using Microsoft.Practices.Prism.Mvvm;
+using Microsoft.Practices.Prism.PubSubEvents;
+using Microsoft.Practices.Prism.Regions;
+using Microsoft.Practices.Unity;
+using Newtonsoft.Json;
+using System;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+
+namespace Device.Configurator.ViewModels
+{
+    /// <summary>
+    /// Shell view model behind the Home view. It owns the menu, routes
+    /// New/Open/Save/Download/Upload, and keeps the name of the file last opened or saved so Save
+    /// can offer it again.
+    /// </summary>
+    sealed class ShellViewModel : ValidatingViewModel, IShellViewModel, INavigationAware
+    {
+        #region Fields
+
+        IDeviceViewModel _deviceViewModel;
+        ObservableCollection<XamMenuItem> _menuItems;
+        ImageSource _smartCollectLogo;
+        string _loadedFilename;
+        #endregion
+        #region Constructor
+
+        // The UnityContainer, EventAggregator and RegionManager instances are injected by the 
+        // appliction framework
+        public ShellViewModel(IUnityContainer uc, IEventAggregator ag, IRegionManager rg, IDeviceViewModel deviceViewModel) : base(uc, ag, rg)
+        {
+            _deviceViewModel = deviceViewModel;
+
+            // New and Open are enabled only while no setup is loaded, while Save, Download and
+            // Upload need one. These lambdas are evaluated again only when RaiseCanExecuteChanged
+            // is called.
+            NewCommand = new DelegateCommand(New, () =>
+                                                  _deviceViewModel == null || _deviceViewModel.SetupModel == null);
+            OpenCommand = new DelegateCommand(Open, () => _deviceViewModel == null || 
+                                                          _deviceViewModel.SetupModel == null);
+            SaveCommand = new DelegateCommand(Save, () => _deviceViewModel != null &&
+                                                          _deviceViewModel.SetupModel != null);
+            DownloadCommand = new DelegateCommand(Download, () => _deviceViewModel != null &&
+                                                                  _deviceViewModel.SetupModel != null);
+            UploadCommand = new DelegateCommand(Upload, () => _deviceViewModel != null &&
+                                                              _deviceViewModel.SetupModel != null);
+        }
+        #endregion
+        #region Properties
+
+        public ObservableCollection<XamMenuItem> MenuItems
+        {
+            get { return _menuItems; }
+            private set { SetProperty(ref _menuItems, value); }
+        }
+
+        public string ShellTitle => Resources.AppName;
+
+        public ImageSource CbConfiguratorLogo
+        {
+            get
+            {
+                // The logo is built once on first read and cached, so later bindings reuse the
+                // same BitmapImage.
+                if (_smartCollectLogo != null) return _smartCollectLogo;
+
+                var bi = new BitmapImage();
+                bi.BeginInit();
+                bi.UriSource = new Uri(KeyStore.SmcLogo);
+                bi.EndInit();
+                _smartCollectLogo = bi;
+
+                return _smartCollectLogo;
+            }
+        }
+
+        #endregion
+
+        #region ICommands
+
+        public DelegateCommand NewCommand { get; private set; }
+
+        public DelegateCommand OpenCommand { get; private set; }
+
+        public DelegateCommand SaveCommand { get; private set; }
+
+        public DelegateCommand DownloadCommand { get; private set; }
+
+        public DelegateCommand UploadCommand { get; private set; }
+
+        #endregion
+
+        #region Private Methods
+        void BuildXamMenu()
+        {
+            // The menu is rebuilt as a new collection after a setup is created or opened.
+            // Assigning through the setter raises the change notice the menu binding needs.
+            MenuItems = new ObservableCollection<XamMenuItem>
+            {
+                new XamMenuItem
+                {
+                    Icon = new Image() {Source = new BitmapImage(new Uri("pack://application:,,,/Device.Configurator;component/Resources/new-source.png", UriKind.Absolute)), Height = 25, Width = 25},
+                    Header = Resources.New,
+                    Command = NewCommand,
+                    ToolTip = Resources.ToolTip,
+                },
+                new XamMenuItem
+                {
+                    Icon = new Image() {Source = new BitmapImage(new Uri("pack://application:,,,/Device.Configurator;component/Resources/open-source.png", UriKind.Absolute)), Height = 25, Width = 25},
+                    Header = Resources.Open,
+                    Command = OpenCommand,
+                    ToolTip = Resources.ToolTip,
+                },
+                new XamMenuItem
+                {
+                    Icon = new Image() {Source = new BitmapImage(new Uri("pack://application:,,,/Device.Configurator;component/Resources/saveAs.png", UriKind.Absolute)), Height = 25, Width = 25},
+                    Header = Resources.Save,
+                    Command = SaveCommand,
+                    ToolTip = Resources.ToolTip,
+                },
+                new XamMenuItem
+                {
+                    Icon = new Image() {Source = new BitmapImage(new Uri("pack://application:,,,/Device.Configurator;component/Resources/db_execute.png", UriKind.Absolute)), Height = 25, Width = 25},
+                    Header = Resources.Download,
+                    Command = DownloadCommand,
+                    ToolTip = Resources.ToolTip,
+                },
+                new XamMenuItem
+                {
+                    Icon = new Image() {Source = new BitmapImage(new Uri("pack://application:,,,/Device.Configurator;component/Resources/Upload.png", UriKind.Absolute)), Height = 25, Width = 25},
+                    Header = Resources.Upload,
+                    Command = UploadCommand,
+                    ToolTip = Resources.ToolTip,
+                }
+            };
+        }
+
+        void New()
+        {
+            // register is set first, and the wizard result comes back through
+            // ShowDeviceWizardEvent. New_Callback calls register(false) in its finally block, so
+            // each subscription here is paired with that cleanup.
+            register(true);
+            _ag.GetEvent<ShowDeviceWizardEvent>().Subscribe(New_Callback);
+        }
+
+        /// <summary>
+        /// async void is used because this is an event handler. Exceptions are caught here because
+        /// nothing above can observe them.
+        /// </summary>
+        async void New_Callback(IDevice dev)
+        {
+            try
+            {
+                // A null device means the wizard closed without producing one. The method returns,
+                // but finally still runs register(false).
+                if (dev == null) return;
+
+                // A clone is loaded so later edits don't change the object the wizard handed back.
+                var newVm = dev.Clone();
+                if (_deviceViewModel == null)
+                    _deviceViewModel = _uc.Resolve<IDeviceViewModel>();
+
+                // A new setup has no file behind it, so Save will build a default name from the
+                // setup name.
+                _loadedFilename = string.Empty; // Reset cached name of the file in the file system
+
+                await _deviceViewModel.SetupService.LoadDevice(newVm);
+
+                BuildXamMenu();
+                // SetDescription on the device gives the view name to navigate to in the content
+                // region.
+                _rg.RequestNavigate(Resources.ContentRegion, newVm.SetDescription());
+            }
+            catch (Exception ex)
+            {
+                _ag.DisplayOperationResult(Resources.NewDeviceError, ex);
+            }
+            finally
+            {
+                register(false);
+            }
+        }
+
+        void Open()
+        {
+            _ag.GetEvent<ShowOpenFileDialogEvent>()
+                .Publish(new OpenFileMessage(Open_Callback)
+                {
+                    Title = Resources.OpenDeviceTitle,
+                    DefaultExt = Resources.NormDeviceExtFile,
+                    Filter = Resources.NormDeviceFilter,
+                    InitialDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Resources.DirectoryName)
+                });
+        }
+
+        /// <summary>
+        /// The open-file dialog calls this with the chosen path. An empty or whitespace path means
+        /// the dialog was cancelled, and nothing is loaded.
+        /// </summary>
+        async void Open_Callback(string filename)
+        {
+            try
+            {
+                register(true);
+                if (!filename.IsNullOrWhiteSpace())
+                {
+                    // File reading and decoding run on a worker thread, so the UI stays
+                    // responsive. The menu rebuild and navigation after the await continue on the
+                    // UI thread.
+                    var errMsg = await Task.Factory.StartNew(() => LoadDevice(filename));
+                    // LoadDevice returns the view name, not an error text, despite the variable
+                    // name. Null means nothing was loaded, so there is no menu rebuild and no
+                    // navigation.
+                    if (!errMsg.IsNullOrWhiteSpace())
+                    {
+                        this.BuildXamMenu();
+                        _rg.RequestNavigate(Resources.ContentRegion, errMsg);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                _ag.DisplayOperationResult(Resources.OpenDeviceError, ex);
+            }
+            finally
+            {
+                register(false);
+            }
+        }
+
+        string LoadDevice(string filename)
+        {
+            // The path is stored before reading, so it stays set even when decoding or parsing
+            // throws.
+            _loadedFilename = filename;
+            var json = File.ReadAllText(filename);
+            // The decryption key is built from an identifier of this machine. A file saved
+            // elsewhere can therefore fail to decode here.
+            var key = HashHelper.GenerateKey(BitConverter.GetBytes(HashHelper.GenerateDeviceId())).ToString();
+            var jsonStr = json.SymmetricDecode(Resources.Salt, Resources.KeyPrefix + key + Resources.KeySuffix);
+            var dev = JsonConvert.DeserializeObject<ModbusDevice>(jsonStr);
+            // DeserializeObject returns null for the JSON literal null, so this return covers that
+            // case.
+            if (dev == null) return null;
+
+            var drService = _uc.Resolve<IDeviceRegistrationService>();
+            // A fresh device from the registration service supplies every known setting. Any keys
+            // missing from the file get a copy with default values, so older files gain newer
+            // settings. Settings already in the file are left as they are.
+            if (drService.CreateDevice(dev) is { } device)
+            {
+                foreach (var pair in device.Registers.Settings)
+                {
+                    if (dev.Registers.Settings.ContainsKey(pair.Key)) continue;
+                    {
+                        var value = pair.Value;
+                        // Each Setting is a new object, so the file's device never shares setting
+                        // instances with the template device.
+                        var newSetting = new Setting
+                        {
+                            ByteOrderIndex = value.ByteOrderIndex, DataType = value.DataType,
+                            IsSigned = value.IsSigned, MaxValue = value.MaxValue, MinValue = value.MinValue,
+                            RegisterType = value.RegisterType, RequiresPassword = value.RequiresPassword,
+                            Scale = value.Scale, SettingType = value.SettingType, Text = value.Text,
+                            Unit = value.Unit, Value = value.Value, VariableType = value.VariableType
+                        };
+
+                        dev.Registers.Settings.Add(pair.Key, newSetting);
+                    }
+                }
+            }
+            else _ag.BasicNotificationMessage(Resources.Error, Resources.FileLoadError);
+
+            // The link set on dev is cleared before the device view model takes it.
+            dev.Device = null;
+
+            if (_deviceViewModel is null)
+                _deviceViewModel = _uc.Resolve<IDeviceViewModel>();
+
+            if (_deviceViewModel == null) return null;
+            // The registers are marked as coming from JSON before LoadDevice, so the device view
+            // model can tell a file load apart from an edit.
+            dev.Registers.IsJsonLoading = true;
+            _deviceViewModel.LoadDevice(dev);
+            return dev.SetDescription();
+        }
+
+        void Save()
+        {
+            if (_deviceViewModel == null || _deviceViewModel.SetupModel == null) return;
+            // The default file name is the setup name with separators removed plus the device
+            // extension. For example, "A_B" becomes "AB.ext" when the separator is "_".
+            if (_loadedFilename.IsNullOrWhiteSpace()) _loadedFilename = _deviceViewModel.SetupModel.Name.Replace(Resources.FileNameSeparator, "").AppendExtension(Resources.NormDeviceExt);
+
+            _ag.GetEvent<ShowSaveFileDialogEvent>().Publish(new SaveFileMessage(Save_Callback)
+            {
+                Title = Resources.SaveDeviceTitle,
+                DefaultExt = Resources.NormDeviceExtFile,
+                Filter = Resources.NormDeviceFilter,
+                InitialDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Resources.DirectoryName),
+                FileName = _loadedFilename
+            });
+        }
+
+        void Save_Callback(string filename)
+        {
+            try
+            {
+                if (filename.IsNullOrWhiteSpace()) return;
+                if (_deviceViewModel == null || _deviceViewModel.SetupModel == null) return;
+                // The setup is written as plain JSON from GetJsonString. This path doesn't call
+                // SymmetricDecode's counterpart.
+                File.WriteAllText(filename, _deviceViewModel.SetupModel.GetJsonString());
+                // Once the write succeeds, the registers are marked unchanged. If the write
+                // throws, this line is skipped and the state stays dirty.
+                _deviceViewModel.SetupModel.Registers.UpdateSourceState(false);
+            }
+            catch (Exception ex)
+            {
+                _ag.DisplayOperationResult(Resources.SaveDeviceError, ex);
+            }
+        }
+
+        void Download()
+        {
+            try
+            {
+                if (_deviceViewModel == null) return;
+                // The transfer runs on the thread pool and the task isn't awaited. Exceptions
+                // thrown inside it never reach this catch, which only covers scheduling.
+                var task = Task.Run(() => _deviceViewModel.DownloadDevice());
+            }
+            catch (Exception ex)
+            {
+                _ag.DisplayOperationResult(Resources.DownloadDeviceError, ex);
+            }
+        }
+
+        void Upload()
+        {
+            try
+            {
+                if (_deviceViewModel != null)
+                {
+                    Task.Run(() => _deviceViewModel.UploadDevice());
+                }
+            }
+            catch (Exception ex)
+            {
+                _ag.DisplayOperationResult(Resources.UploadDeviceError, ex);
+            }
+        }
+
+        void LoadHome()
+        {
+            // Content is navigated before the menu region. Both use view names from the resources.
+            _rg.RequestNavigate(Resources.ContentRegion, Resources.ShellContentViewName);
+            _rg.RequestNavigate(Resources.MenuRegion, Resources.MenuViewName);
+        }
+
+        void RaiseCanExecuteChanged()
+        {
+            NewCommand.RaiseCanExecuteChanged();
+            OpenCommand.RaiseCanExecuteChanged();
+            SaveCommand.RaiseCanExecuteChanged();
+            DownloadCommand.RaiseCanExecuteChanged();
+            UploadCommand.RaiseCanExecuteChanged();
+        }
+        #endregion
+
+        #region Overrides Methods
+
+        public void OnNavigatedTo(NavigationContext navigationContext)
+        {
+            LoadHome();
+        }
+
+        public bool IsNavigationTarget(NavigationContext navigationContext)
+        {
+            // Always true, so Prism reuses this instance instead of creating a new view on each
+            // navigation.
+            return true;
+        }
+
+        public void OnNavigatedFrom(NavigationContext navigationContext)
+        {
+        }
+        #endregion
+    }
+}
