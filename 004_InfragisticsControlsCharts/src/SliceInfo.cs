@@ -5,4 +5,11 @@ namespace Infragistics.Controls.Charts
 /// <param name="s1">The SliceInfo to compare.</param>
 /// <returns>The result of the comparison.</returns>
 internal delegate int SliceInfoUnaryComparison(SliceInfo s1);
+
+/// <summary>
+/// A slice of a pie chart.
+/// </summary>
+internal class SliceInfo
+{
+}
 }

@@ -7,4 +7,11 @@ namespace Infragistics.Controls.Charts
 /// </summary>
 [EditorBrowsable(EditorBrowsableState.Never)]
 public delegate void StackedSeriesCreatedEventHandler(object sender, StackedSeriesCreatedEventArgs e);
+
+/// <summary>
+/// Event data of the StackedSeriesCreated event.
+/// </summary>
+public class StackedSeriesCreatedEventArgs : System.EventArgs
+{
+}
 }

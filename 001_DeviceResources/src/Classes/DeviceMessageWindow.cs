@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 using Infragistics.Controls.Interactions;
 using Button = System.Windows.Controls.Button;
+using WindowState = Infragistics.Controls.Interactions.WindowState;
 
 namespace Device.Resources.Classes
 {
@@ -36,9 +37,37 @@ namespace Device.Resources.Classes
         }
         public DialogResult DialogResult { get; set; }
         public Action<DialogResult> CallBack { get; set; }
+
+        public static readonly DependencyProperty TitleProperty =
+            DependencyProperty.Register("Title", typeof(string), typeof(DeviceMessageWindow));
+        public static readonly DependencyProperty TextMessageProperty =
+            DependencyProperty.Register("TextMessage", typeof(string), typeof(DeviceMessageWindow));
+
+        /// <summary>
+        /// Window title.
+        /// </summary>
+        public string Title
+        {
+            get { return (string)GetValue(TitleProperty); }
+            set { SetValue(TitleProperty, value); }
+        }
+
+        /// <summary>
+        /// Message text.
+        /// </summary>
+        public string TextMessage
+        {
+            get { return (string)GetValue(TextMessageProperty); }
+            set { SetValue(TextMessageProperty, value); }
+        }
         #endregion
 
         #region Constructor
+        static DeviceMessageWindow()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(DeviceMessageWindow), new FrameworkPropertyMetadata(typeof(DeviceMessageWindow)));
+        }
+
         public DeviceMessageWindow()
         {
             // Message windows are always modal, so the user has to answer before going back to the

@@ -16,6 +16,13 @@ namespace Infragistics.Controls.Charts.Messaging
     /// <summary>
     /// Which mouse button transition happened, up or down.
     /// </summary>
+    /// <summary>
+    /// A message passed between chart parts.
+    /// </summary>
+    internal class Message
+    {
+    }
+
     internal enum MouseButtonAction
     {
         Up,
