@@ -10,7 +10,7 @@ using System.Windows.Markup;
 using Device.Base.Extensions;
 using Device.Resources;
 using Microsoft.Practices.Prism.Mvvm;
-using Microsoft.Practices.Unity;
+using Unity;
 using Newtonsoft.Json;
 using Device.Resources.Classes;
 

@@ -63,11 +63,6 @@ namespace Device.Resources.Classes
         #endregion
 
         #region Constructor
-        static DeviceMessageWindow()
-        {
-            DefaultStyleKeyProperty.OverrideMetadata(typeof(DeviceMessageWindow), new FrameworkPropertyMetadata(typeof(DeviceMessageWindow)));
-        }
-
         public DeviceMessageWindow()
         {
             // Message windows are always modal, so the user has to answer before going back to the

@@ -1865,6 +1865,14 @@ namespace Device.Resources.Resources
             }
         }
 
+        public static string errorNoSettingsToRead
+        {
+            get
+            {
+                return ResourceManager.GetString("errorNoSettingsToRead", resourceCulture);
+            }
+        }
+
         public static string errorPasswordNotSupplied
         {
             get
@@ -1950,6 +1958,14 @@ namespace Device.Resources.Resources
             get
             {
                 return ResourceManager.GetString("messageCannotFindMenuItem", resourceCulture);
+            }
+        }
+
+        public static string messageCommandNotSupported
+        {
+            get
+            {
+                return ResourceManager.GetString("messageCommandNotSupported", resourceCulture);
             }
         }
 

@@ -24,4 +24,9 @@ namespace Device.Base.Annotations
     public sealed class ItemNotNullAttribute : Attribute
     {
     }
+
+    [AttributeUsage(AttributeTargets.Method)]
+    public sealed class NotifyPropertyChangedInvocatorAttribute : Attribute
+    {
+    }
 }

@@ -3,7 +3,7 @@ using System.Linq;
 using Device.Base.Extensions;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Device.Base.BaseClasses
 {

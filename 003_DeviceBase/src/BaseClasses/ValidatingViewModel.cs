@@ -11,7 +11,7 @@ using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Prism.ViewModel;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Device.Base.BaseClasses
 {
@@ -50,24 +50,24 @@ namespace Device.Base.BaseClasses
         /// <summary>
         /// The Unity Container
         /// </summary>
-        protected readonly IUnityContainer unityContainer;
+        protected readonly IUnityContainer _uc;
         /// <summary>
         /// The EventAggregator instance
         /// </summary>
-        protected readonly IEventAggregator eventAggregator;
+        protected readonly IEventAggregator _ag;
         /// <summary>
         /// The Prism RegionManager
         /// </summary>
-        protected readonly IRegionManager regionManager;
+        protected readonly IRegionManager _rg;
 
         /// <summary>
         /// Creates the view model with its container, event aggregator and region manager
         /// </summary>
         protected ValidatingViewModel(IUnityContainer uc, IEventAggregator ag, IRegionManager rg)
         {
-            unityContainer = uc;
-            eventAggregator = ag;
-            regionManager = rg;
+            _uc = uc;
+            _ag = ag;
+            _rg = rg;
             // Error changes are routed to OnErrorsChanged, which derived view models can override
             // to react to validation.
             _errorContainer = new ErrorsContainer<string>(OnErrorsChanged);
@@ -91,7 +91,7 @@ namespace Device.Base.BaseClasses
                 if (!SetProperty(ref _error, value)) return;
                 // Every new message, including null, is wrapped in an exception and published for
                 // a global error handler.
-                eventAggregator.GetEvent<RaiseErrorException>().Publish(new Exception(_error));
+                _ag.GetEvent<RaiseErrorException>().Publish(new Exception(_error));
             }
         }
 

@@ -45,7 +45,7 @@ namespace Device.Base.Classes
         {
             foreach (KeyValuePair<int, Setting> pair in Settings)
             {
-                pair.Value.IsValueDirty = newValue;
+                pair.Value.IsDirty = newValue;
             }
         }
 

@@ -22,7 +22,7 @@ namespace Device.Base.Classes
 
         public List<string> GetDeviceNames()
         {
-            return _registeredDevices.Select(d => d.DeviceName).ToList();
+            return _registeredDevices.Select(d => d.Model).ToList();
         }
         /// <summary>
         /// All registered devices
@@ -38,7 +38,15 @@ namespace Device.Base.Classes
         {
             // Exact, case-sensitive match; returns the first registered match, or null when none
             // matches.
-            return _registeredDevices.Find(d => d.DeviceName == name);
+            return _registeredDevices.Find(d => d.Model == name);
+        }
+
+        /// <summary>
+        /// A fresh copy of the registered device with the same brand and model, or null.
+        /// </summary>
+        public IDevice CreateDevice(IDevice device)
+        {
+            return _registeredDevices.Find(d => d.Brand == device.Brand && d.Model == device.Model)?.CreateCopy();
         }
     }
 }

@@ -13,5 +13,6 @@ namespace Device.Base.Classes
         List<string> GetDeviceNames();
         IDevice GetDevice(string name);
         List<IDevice> GetRegisteredDevices();
+        IDevice CreateDevice(IDevice device);
     }
 }

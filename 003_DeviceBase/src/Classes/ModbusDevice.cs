@@ -5,10 +5,7 @@ using System.Windows;
 using Device.Base.BaseClasses;
 using Device.Base.Extensions;
 using Device.Base.Interfaces;
-using Device.Base.Properties;
-using Device.Base.Settings;
 using Device.Base.Types;
-using Device.Resources.Languages;
 
 namespace Device.Base.Classes
 {
@@ -59,13 +56,13 @@ namespace Device.Base.Classes
                     // to TCP.
                     if (_deviceType == DeviceType.RtuDevice || _deviceType == DeviceType.ProgrammingCable)
                     {
-                        _settingsReader = new RtuSettingsReader();
-                        _settingsWriter = new RtuSettingsWriter();
+                        _settingsReader = new ModbusRtuSettingsReader();
+                        _settingsWriter = new ModbusRtuSettingsWriter();
                     }
                     else
                     {
-                        _settingsReader = new TcpSettingsReader();
-                        _settingsWriter = new TcpSettingsWriter();
+                        _settingsReader = new ModbusTcpSettingsReader();
+                        _settingsWriter = new ModbusTcpSettingsWriter();
                     }
                 }
             }
@@ -254,7 +251,7 @@ namespace Device.Base.Classes
         /// </summary>
         public override string WriteCommunicationSettings()
         {
-            return _settingsWriter.SaveCommunicationSettings(this);
+            return _settingsWriter.WriteCommunicationSettings(this);
         }
 
         public string UpdatePassword()
@@ -313,15 +310,15 @@ namespace Device.Base.Classes
             }
             // The dictionary is rebuilt from freshly cloned settings so the copy shares no Setting
             // instances with the original.
-            copy.Configuration.Categories = new Dictionary<int, Setting>();
-            foreach (var kvp in Configuration.Categories)
+            copy.Configuration.Settings = new ObservableDictionary<int, Setting>();
+            foreach (var kvp in Configuration.Settings)
             {
                 Setting origSetting = kvp.Value.Clone() as Setting;
                 // Settings whose clone is not a Setting are dropped silently instead of failing
                 // the copy.
                 if (origSetting != null)
                 {
-                    copy.Configuration.Categories.Add(kvp.Key, origSetting);
+                    copy.Configuration.Settings.Add(kvp.Key, origSetting);
                 }
             }
             return copy;

@@ -4,11 +4,13 @@ using System.ComponentModel;
 using System.IO.Ports;
 using System.Linq;
 using System.Text;
+using Device.Base.Extensions;
 using Device.Base.Helpers;
 using Device.Base.Interfaces;
 using Device.Base.Types;
 using Modbus;
 using Modbus.Device;
+using Device.Resources.Resources;
 
 namespace Device.Base.Classes
 {
@@ -57,28 +59,28 @@ namespace Device.Base.Classes
             {
                 if (device.DeviceType != DeviceType.RtuDevice && device.DeviceType != DeviceType.ProgrammingCable)
                 {
-                    return LocalizationHelper.Get("ModbusRtuSettingsReader_ReadSettings_Ended_with_errors_Device_type_not_supported");
+                    return DeviceStrings.errorDeviceIsNotRtu;
                 }
 
                 string connectionErrorMesssage;
                 if (!InitializeConnection(device, out connectionErrorMesssage))
                 {
-                    return LocalizationHelper.Get("ModbusRtuSettingsReader_ReadSettings_Ended_with_errors_Unable_to_connect_to_device_on_port_") + connectionErrorMesssage;
+                    return DeviceStrings.errorCouldNotConnectToDevice + connectionErrorMesssage;
                 }
 
-                // A null UnitAddress falls back to ModbusDeviceSerialNumber, which must then have
-                // a value. The id is cast to a byte later, so values above 255 wrap.
-                int slaveId = (device.UnitAddress != null) ? device.UnitAddress.Value : device.ModbusDeviceSerialNumber.Value; // Slave ID equals modbus device serial number.
+                // The new communication settings take priority over the current ones. The id is
+                // cast to a byte later, so values above 255 wrap.
+                int slaveId = (device.NewCommunicationSettings ?? device.CurCommunicationSettings).SlaveId;
                 // Get the settings from the device configuration.
                 ObservableDictionary<int, Setting> settings = device.Configuration.Settings;
 
-                // Only settings with a register address, not deferred and not read-only at config
-                // are read. These are the settings the progress step is divided by.
-                List<KeyValuePair<int, Setting>> settingsList = settings.Where(k => (k.Value.RegisterAddress >= 0) && k.Value.Deferred == false && !k.Value.IsValueReadOnlyAtConfig).ToList();
+                // Only readable settings with a register address are read. These are the settings
+                // the progress step is divided by.
+                List<KeyValuePair<int, Setting>> settingsList = settings.Where(k => (k.Value.Id >= 0) && k.Value.IsReadable).ToList();
 
                 if (!settingsList.Any())
                 {
-                    return LocalizationHelper.Get("ModbusRtuSettingsReader_ReadSettings_Ended_with_errors_no_valid_settings");
+                    return DeviceStrings.errorNoSettingsToRead;
                 }
 
                 int index = 1; // Start index.
@@ -96,25 +98,23 @@ namespace Device.Base.Classes
                         if (value != null)
                         {
                             k.Value.Value = value;
-                            k.Value.IsValueDirty = false;
+                            k.Value.IsDirty = false;
                         }
                     }
                     catch (SlaveException)
                     {
-                        error.Append(LocalizationHelper.Get("ModbusRtuSettingsReader_ReadSettings_Error_while_reading_setting_") + LocalizationHelper.Get(k.Value.Name));
+                        error.Append(DeviceStrings.errorUnableToReadSetting + LocalizationHelper.Get(k.Value.Name));
                     }
 
                     OnProgressChanged(new ProgressChangedEventArgs((int) (index*progressStep), null));
                     index++;
                 }
 
-                //Update the config with RS485 settings
-                if (device.UnitAddress == null)
+                // Without new communication settings, a copy of the current ones becomes the new
+                // settings, so later edits don't change the current ones.
+                if (device.NewCommunicationSettings == null)
                 {
-                    // Key 60509 must exist in the settings, and its value must be
-                    // CommunicationSettings, or the whole read fails here. This step runs after
-                    // the loop so it uses the value just read.
-                    device.SetConfigRs485((CommunicationSettings) device.Configuration.Settings[60509].Value);
+                    device.NewCommunicationSettings = (CommunicationSettings) device.CurCommunicationSettings.Clone();
                 }
 
                 OnProgressChanged(new ProgressChangedEventArgs(100, null));
@@ -123,7 +123,7 @@ namespace Device.Base.Classes
             }
             catch (Exception err)
             {
-                return ErrorMessageHelper.GetMessageFromErrorObject(err);
+                return err.FormatException();
             }
             finally
             {
@@ -145,19 +145,19 @@ namespace Device.Base.Classes
 
             try
             {
-                // This assumes either source yields CommunicationSettings. If the cast gives null,
-                // the Port access throws and is reported as a connection error.
-                CommunicationSettings comSettings = (device.CommunicationSettings ?? device.GetRs485ConfigSettings()) as CommunicationSettings;
+                // If neither source is set, the PortName access throws and is reported as a
+                // connection error.
+                CommunicationSettings comSettings = device.NewCommunicationSettings ?? device.CurCommunicationSettings;
 
                 if (device.DeviceType == DeviceType.ProgrammingCable)
                 {
                     // The programming cable always uses 9600 baud, 8 data bits, no parity and two
                     // stop bits, whatever the stored settings say.
-                    _port = new SerialPort(comSettings.Port, 9600, Parity.None, 8, StopBits.Two) {ReadTimeout = 1000, WriteTimeout = 1000};
+                    _port = new SerialPort(comSettings.PortName, 9600, Parity.None, 8, StopBits.Two) {ReadTimeout = 1000, WriteTimeout = 1000};
                 }
                 else
                 {
-                    _port = new SerialPort(comSettings.Port, (int) comSettings.Baudrate, comSettings.Parity, comSettings.DataBits, comSettings.StopBits) { ReadTimeout = 1000, WriteTimeout = 1000 };
+                    _port = new SerialPort(comSettings.PortName, (int) comSettings.Baudrate, comSettings.Parity, comSettings.DataBits, comSettings.StopBits) { ReadTimeout = 1000, WriteTimeout = 1000 };
                 }
                 _port.Open();
                 _master = ModbusSerialMaster.CreateRtu(_port);
@@ -169,7 +169,7 @@ namespace Device.Base.Classes
             }
             catch (Exception e)
             {
-                errorOut = ErrorMessageHelper.GetMessageFromErrorObject(e);
+                errorOut = e.FormatException();
                 return false;
             }
 
@@ -191,14 +191,14 @@ namespace Device.Base.Classes
 
         private ushort[] ReadSettingOverRs485(int slaveId, Setting setting)
         {
-            // RegisterAddress is 1-based and the protocol address is 0-based. Example: register 40
+            // Id is 1-based and the protocol address is 0-based. Example: register 40
             // is requested as 39.
-            return _master.ReadHoldingRegisters((byte)slaveId, (ushort)(setting.RegisterAddress - 1), (ushort)setting.SizeInRegisters);
+            return _master.ReadHoldingRegisters((byte)slaveId, (ushort)(setting.Id - 1), (ushort)setting.NumberOfWords);
         }
 
         private ushort[] ReadSettingOverUsb(int slaveId, Setting setting)
         {
-            return _master.ReadHoldingRegisters((byte)slaveId, (ushort)(setting.RegisterAddress - 1), (ushort)setting.SizeInRegisters);
+            return _master.ReadHoldingRegisters((byte)slaveId, (ushort)(setting.Id - 1), (ushort)setting.NumberOfWords);
         }
 
         private void CloseConnection()

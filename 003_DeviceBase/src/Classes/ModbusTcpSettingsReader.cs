@@ -5,6 +5,9 @@ using System.Net.Sockets;
 using Device.Base.Interfaces;
 using Device.Base.Types;
 using System.ComponentModel;
+using Device.Base.Extensions;
+using Device.Base.Helpers;
+using Device.Resources.Resources;
 
 namespace Device.Base.Classes
 {
@@ -21,25 +24,25 @@ namespace Device.Base.Classes
             try
             {
                 string connectionError;
-                if (device.Type != DeviceType.TcpDevice)
+                if (device.DeviceType != DeviceType.TcpDevice)
                 {
-                    return Resources.Strings.ShouldSpecifyIpAndPort;
+                    return DeviceStrings.errorDeviceIsNotTcp;
                 }
                 if (!InitializeConnection(device, out connectionError))
                 {
-                    return string.Concat(Resources.Strings.CouldNotConnectTo, connectionError);
+                    return string.Concat(DeviceStrings.errorCouldNotConnectToDevice, connectionError);
                 }
                 // Device-specific communication settings take priority over the applied protocol
                 // settings for the slave id. The byte cast keeps only the low 8 bits.
-                int slaveId = device.CommunicationSettings == null ? device.AppliedProtocolSettings.SlaveId : device.CommunicationSettings.SlaveId;
-                // Settings with a negative AddressId have no register and are skipped.
+                int slaveId = device.NewCommunicationSettings == null ? device.CurCommunicationSettings.SlaveId : device.NewCommunicationSettings.SlaveId;
+                // Settings with a negative Id have no register and are skipped.
                 // Password-protected communication settings are left out here because
                 // ReadCommunicationSettings reads them afterwards as one block.
-                var rb = device.Settings.Where(k => k.Value.AddressId >= 0 && k.Value.IsCommunicationSetting && !k.Value.IsPasswordProtected);
+                var rb = device.Configuration.Settings.Where(k => k.Value.Id >= 0 && k.Value.IsCommunicationSetting && !k.Value.IsPasswordProtected);
                 var settings = rb.ToList();
                 if (!settings.Any())
                 {
-                    return Resources.Strings.NoSettingsAvailable;
+                    return DeviceStrings.errorNoSettingsToRead;
                 }
                 int i = 1;
                 // Progress per setting: with 3 settings each one adds 33.33%, and the cast
@@ -47,26 +50,25 @@ namespace Device.Base.Classes
                 double pr = 100.0 / settings.Count();
                 foreach (var setting in settings)
                 {
-                    OnTaskChanged(new PropertyChangedEventArgs(string.Concat(Resources.Strings.Reading, setting.Value.Name)));
+                    OnTaskChanged(new PropertyChangedEventArgs(string.Concat(DeviceStrings.progressReading, LocalizationHelper.Get(setting.Value.Name))));
                     var value = ReadSetting(slaveId, setting.Value);
                     if (value != null)
                     {
                         setting.Value.Value = value;
-                        // Prevents the widget from being refreshed from this value after it was
-                        // loaded from the device.
-                        setting.Value.UpdateWidget = false;
+                        // A value just read from the device is not a change to write back.
+                        setting.Value.IsDirty = false;
                     }
                     OnProgressChanged(new ProgressChangedEventArgs((int)(i * pr), null));
                     ++i;
                 }
-                OnTaskChanged(new PropertyChangedEventArgs(System.String.Format("{0}{1}", Resources.Strings.Reading, Resources.Strings.CommunicationSettings)));
+                OnTaskChanged(new PropertyChangedEventArgs(System.String.Format("{0}{1}", DeviceStrings.progressReading, DeviceStrings.SettingsGroupCommunication)));
                 ReadCommunicationSettings(device);
-                if (device.CommunicationSettings == null)
+                if (device.NewCommunicationSettings == null)
                 {
-                    // When the device has no communication settings of its own, a copy of the
-                    // applied protocol settings is stored as the transport settings, so later
-                    // edits don't change the applied ones.
-                    device.System.TransportProtocolSettings = (CommunicationSettings)device.AppliedProtocolSettings.Clone();
+                    // When the device has no new communication settings, a copy of the current
+                    // ones is stored as the new settings, so later edits don't change the current
+                    // ones.
+                    device.NewCommunicationSettings = (CommunicationSettings)device.CurCommunicationSettings.Clone();
                 }
                 OnProgressChanged(new ProgressChangedEventArgs(100, null));
                 // An empty string means success. Every failure returns message text instead of
@@ -75,7 +77,7 @@ namespace Device.Base.Classes
             }
             catch (Exception ex)
             {
-                return Helpers.FormatExceptionMessage(ex);
+                return ex.FormatException();
             }
             finally
             {
@@ -86,11 +88,11 @@ namespace Device.Base.Classes
         }
         private void ReadCommunicationSettings(ModbusDevice device)
         {
-            int slaveId = device.CommunicationSettings != null ?
-                                device.CommunicationSettings.SlaveId :
-                                device.AppliedProtocolSettings.SlaveId;
+            int slaveId = device.NewCommunicationSettings != null ?
+                                device.NewCommunicationSettings.SlaveId :
+                                device.CurCommunicationSettings.SlaveId;
 
-            var rb = device.Settings.Where(k => k.Value.AddressId >= 0 && k.Value.IsCommunicationSetting && k.Value.IsPasswordProtected);
+            var rb = device.Configuration.Settings.Where(k => k.Value.Id >= 0 && k.Value.IsCommunicationSetting && k.Value.IsPasswordProtected);
             var settings = rb.ToList();
             if (!settings.Any())
             {
@@ -101,7 +103,7 @@ namespace Device.Base.Classes
             // setting's address and register type, so these settings are assumed to sit in
             // consecutive registers of one type. The request length is the sum of their word
             // counts, so settings of 2 and 1 words read 3 registers.
-            var data = ReadSetting(slaveId, settings[0].Value.AddressId, settings[0].Value.RegisterType, mergedWordsLength);
+            var data = ReadSetting(slaveId, settings[0].Value.Id, settings[0].Value.RegisterType, mergedWordsLength);
             var ws = 0;
             foreach (var setting in settings)
             {
@@ -109,11 +111,11 @@ namespace Device.Base.Classes
                 // ws is the running word offset into the block. With words 2 and 1, the first
                 // setting takes data[0..1] and the second takes data[2].
                 Array.Copy(data, ws, tempData, 0, tempData.Length);
-                var value = Helpers.ConvertTo(tempData, setting.Value);
+                var value = ValueHandler.ProcessValue(tempData, setting.Value);
                 if (value != null)
                 {
                     setting.Value.Value = value;
-                    setting.Value.UpdateWidget = false;
+                    setting.Value.IsDirty = false;
                 }
                 ws += tempData.Length;
             }
@@ -123,17 +125,17 @@ namespace Device.Base.Classes
             errorOut = "";
             try
             {
-                CommunicationSettings connectionSettings = device.CommunicationSettings;
+                CommunicationSettings connectionSettings = device.NewCommunicationSettings;
                 if (connectionSettings == null)
                 {
-                    connectionSettings = device.AppliedProtocolSettings;
+                    connectionSettings = device.CurCommunicationSettings;
                 }
                 _client = new TcpClient();
                 _client.ReceiveTimeout = 1000;
                 _client.SendTimeout = 1000;
                 // The IP address is preferred, and the host name is used only when the IP is null
                 // or empty.
-                _client.Connect(!string.IsNullOrEmpty(connectionSettings.Ip) ? connectionSettings.Ip : connectionSettings.HostName, connectionSettings.Port);
+                _client.Connect(!string.IsNullOrEmpty(connectionSettings.IpAddress) ? connectionSettings.IpAddress : connectionSettings.Hostname, connectionSettings.PortNumber);
                 _master = ModbusIpMaster.CreateIp(_client);
                 _master.Transport.ReadTimeout = 1000;
                 _master.Transport.WriteTimeout = 1000;
@@ -143,7 +145,7 @@ namespace Device.Base.Classes
             }
             catch (Exception ex)
             {
-                errorOut = Helpers.FormatExceptionMessage(ex);
+                errorOut = ex.FormatException();
                 return false;
             }
             return true;
@@ -151,8 +153,8 @@ namespace Device.Base.Classes
         }
         private object ReadSetting(int slaveId, Setting setting)
         {
-            var data = ReadSetting(slaveId, setting.AddressId, setting.RegisterType, setting.NumberOfWords);
-            return data != null ? Helpers.ConvertTo(data, setting) : null;
+            var data = ReadSetting(slaveId, setting.Id, setting.RegisterType, setting.NumberOfWords);
+            return data != null ? ValueHandler.ProcessValue(data, setting) : null;
         }
         private ushort[] ReadSetting(int slaveId, int addressId, ModbusRegisterType registerType, int numberOfWords)
         {

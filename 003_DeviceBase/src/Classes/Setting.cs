@@ -5,7 +5,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Text.RegularExpressions;
 using Device.Base.Annotations;
 using Device.Base.Extensions;
-using Device.Base.Resources.Languages;
 using Device.Base.Types;
 using Newtonsoft.Json;
 
@@ -167,6 +166,7 @@ namespace Device.Base.Classes
         public bool IsWritable { get; set; }
         public bool IsReset { get; set; }
 		public bool IsCommunicationSetting { get; set; }
+        public bool IsPasswordProtected { get; set; }
 
         /// <summary>
         /// Validates by parsing the value's text with the current culture, so "1,5" passes for

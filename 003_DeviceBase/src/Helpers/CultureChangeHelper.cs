@@ -1,4 +1,4 @@
-using Device.Base.Resources.Languages;
+using Device.Resources.Resources;
 using System.Diagnostics;
 using System.Globalization;
 using System.Threading;
@@ -66,7 +66,7 @@ namespace Device.Base.Helpers
                 Thread.CurrentThread.CurrentCulture.DateTimeFormat = dateTimeFormatInfo;
 
                 // Resource lookups follow the new UI culture from here on.
-                Resources.Languages.Resources.Culture = Thread.CurrentThread.CurrentUICulture;
+                DeviceStrings.Culture = Thread.CurrentThread.CurrentUICulture;
             }
         }
     }

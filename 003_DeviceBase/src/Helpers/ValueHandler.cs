@@ -17,7 +17,7 @@ namespace Device.Base.Helpers
         {
             object preValue = setting.Value;
 
-            if (setting.EnumArray != null)
+            if (setting.EnumType != null)
             {
                 // When a setting has an enum array, its value must be boxed as int or an enum
                 // convertible by an explicit unbox, or this cast throws.

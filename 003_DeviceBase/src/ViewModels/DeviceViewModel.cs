@@ -1,15 +1,18 @@
 using Device.Base.BaseClasses;
 using Device.Base.Classes;
 using Device.Base.Events;
+using Device.Base.Extensions;
+using Device.Base.Helpers;
 using Device.Base.Interfaces;
 using Device.Base.Messages;
 using Device.Base.Types;
 using Device.Resources.Classes;
+using Device.Resources.Resources;
 using Infragistics.Controls.Menus;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -88,9 +91,9 @@ namespace Device.Base.ViewModels
 
             var connectionMonitoring = new TreeItem
             {
-                Icon = new BitmapImage(new Uri("/Device.Resources;component/Resources/Images/ConnectionMonitoring.png", UriKind.Absolute)),
-                Header = new ConnectionMonitoring(),
-                ThisType = "ConnectionMonitoring",
+                Icon = new BitmapImage(new Uri("pack://application:,,,/Device.Resources;component/Resources/Images/ConnectionMonitoring.png", UriKind.Absolute)),
+                Label = DeviceStrings.SettingsGroupDisplay,
+                Tag = "ConnectionMonitoring",
                 IsExpanded = false,
                 IsSelected = true,
             };
@@ -98,9 +101,9 @@ namespace Device.Base.ViewModels
 
             var communication = new TreeItem
             {
-                Icon = new BitmapImage(new Uri("/Device.Resources;component/Resources/Images/ConnectionMonitoring.png", UriKind.Absolute)),
-                Header = new Communication(),
-                ThisType = "Communication",
+                Icon = new BitmapImage(new Uri("pack://application:,,,/Device.Resources;component/Resources/Images/ConnectionMonitoring.png", UriKind.Absolute)),
+                Label = DeviceStrings.SettingsGroupCommunication,
+                Tag = "Communication",
                 IsExpanded = false,
                 IsSelected = false,
             };
@@ -108,9 +111,9 @@ namespace Device.Base.ViewModels
 
             var measurement = new TreeItem
             {
-                Icon = new BitmapImage(new Uri("/Device.Resources;component/Resources/Images/ConnectionMonitoring.png", UriKind.Absolute)),
-                Header = new Measurement(),
-                ThisType = "Measurement",
+                Icon = new BitmapImage(new Uri("pack://application:,,,/Device.Resources;component/Resources/Images/ConnectionMonitoring.png", UriKind.Absolute)),
+                Label = DeviceStrings.SettingsGroupMeasurements,
+                Tag = "Measurement",
                 IsExpanded = false,
                 IsSelected = false,
             };
@@ -118,9 +121,9 @@ namespace Device.Base.ViewModels
 
             var device = new TreeItem
             {
-                Icon = new BitmapImage(new Uri("/Device.Resources;component/Resources/Images/ConnectionMonitoring.png", UriKind.Absolute)),
-                Header = new Service(),
-                ThisType = "Service",
+                Icon = new BitmapImage(new Uri("pack://application:,,,/Device.Resources;component/Resources/Images/ConnectionMonitoring.png", UriKind.Absolute)),
+                Label = DeviceStrings.SettingsGroupService,
+                Tag = "Service",
                 IsExpanded = false,
                 IsSelected = false,
             };
@@ -145,12 +148,12 @@ namespace Device.Base.ViewModels
             {
                 if (_device != null)
                 {
-                    _device.CommunicationSetting.PropertyChanged -= CommunicationSettingChanged;
+                    _device.CurCommunicationSettings.PropertyChanged -= CommunicationSettingChanged;
                 }
 
                 if (_device != null)
                 {
-                    _device.Profile.SettingDictionary.ItemChanged -= SettingChanged;
+                    _device.Configuration.Settings.ItemChanged -= SettingChanged;
                 }
 
                 // Handlers are detached from the old device before the swap and attached to the
@@ -160,12 +163,12 @@ namespace Device.Base.ViewModels
                 {
                     if (_device != null)
                     {
-                        _device.CommunicationSetting.PropertyChanged += CommunicationSettingChanged;
+                        _device.CurCommunicationSettings.PropertyChanged += CommunicationSettingChanged;
                     }
 
                     if (_device != null)
                     {
-                        _device.Profile.SettingDictionary.ItemChanged += SettingChanged;
+                        _device.Configuration.Settings.ItemChanged += SettingChanged;
                     }
 
                     // Both commands test Device for null in their can-execute check, so they must
@@ -188,36 +191,36 @@ namespace Device.Base.ViewModels
             {
                 // Pending edits take priority over the saved communication settings, so validity
                 // reflects what would be written next.
-                CommunicationSettings settings = Device?.UnsavedCommunicationSetting ?? Device?.CommunicationSetting;
+                CommunicationSettings settings = Device?.NewCommunicationSettings ?? Device?.CurCommunicationSettings;
 
                 // Only RTU, TCP and programming cable types can pass; any other device type always
                 // yields false.
-                if (Device.Type == DeviceType.RtuDevice)
+                if (Device.DeviceType == DeviceType.RtuDevice)
                 {
-                    if (!string.IsNullOrWhiteSpace(settings.RtuPortName)
-                        && settings.RtuBaudRate > 0
-                        && settings.RtuUnitID > 0)
+                    if (!string.IsNullOrWhiteSpace(settings.PortName)
+                        && settings.Baudrate > 0
+                        && settings.SlaveId > 0)
                     {
                         return true;
                     }
                 }
-                else if (Device.Type == DeviceType.TcpDevice)
+                else if (Device.DeviceType == DeviceType.TcpDevice)
                 {
                     // TCP needs either a host name or an address, plus a positive port and unit
                     // id.
-                    if ((!string.IsNullOrWhiteSpace(settings.TcpIpHostName)
-                        || !string.IsNullOrWhiteSpace(settings.TcpIpAddress))
-                        && settings.TcpPort > 0
-                        && settings.TcpUnitID > 0)
+                    if ((!string.IsNullOrWhiteSpace(settings.Hostname)
+                        || !string.IsNullOrWhiteSpace(settings.IpAddress))
+                        && settings.PortNumber > 0
+                        && settings.SlaveId > 0)
                     {
                         return true;
                     }
                 }
-                else if (Device.Type == DeviceType.ProgrammingCable)
+                else if (Device.DeviceType == DeviceType.ProgrammingCable)
                 {
                     // A programming cable needs only a port name; baud rate and unit id are not
                     // checked.
-                    if (!string.IsNullOrWhiteSpace(settings.RtuPortName))
+                    if (!string.IsNullOrWhiteSpace(settings.PortName))
                     {
                         return true;
                     }
@@ -243,12 +246,12 @@ namespace Device.Base.ViewModels
 
                     TreeItem tree = _selectedNode.Data as TreeItem;
 
-                    if (tree?.Header == null)
+                    if (tree?.Tag == null)
                     {
                         return;
                     }
 
-                    switch (tree.Header.ToString().Trim())
+                    switch (tree.Tag.ToString().Trim())
                     {
                         case "Communication":
                             {
@@ -309,13 +312,13 @@ namespace Device.Base.ViewModels
 
                         // The transport panel follows the device type; any type other than RTU or
                         // TCP shows the cable panel.
-                        if (Device.Type == DeviceType.RtuDevice)
+                        if (Device.DeviceType == DeviceType.RtuDevice)
                         {
                             RtuVisibility = Visibility.Visible;
                             TcpVisibility = Visibility.Collapsed;
                             CableVisibility = Visibility.Collapsed;
                         }
-                        else if (Device.Type == DeviceType.TcpDevice)
+                        else if (Device.DeviceType == DeviceType.TcpDevice)
                         {
                             RtuVisibility = Visibility.Collapsed;
                             TcpVisibility = Visibility.Visible;
@@ -451,10 +454,10 @@ namespace Device.Base.ViewModels
                 {
                     // The progress handlers are hooked to background monitoring before the
                     // progress view opens, so the first task name and percentage reach the view.
-                    if (IsCommunicating == true && Device.BackgroundMonitoring != null)
+                    if (CommunicationSettingsAreValid == true && Device.SettingsReader != null)
                     {
-                        Device.BackgroundMonitoring.PropertyChanged += OnTaskChanged;
-                        Device.BackgroundMonitoring.ProgressChanged += OnProgressChanged;
+                        Device.SettingsReader.TaskChanged += OnTaskChanged;
+                        Device.SettingsReader.ProgressChanged += OnProgressChanged;
 
                         OnShowProgressView(EventArgs.Empty);
 
@@ -468,60 +471,44 @@ namespace Device.Base.ViewModels
 
                         if (!string.IsNullOrWhiteSpace(result))
                         {
-                            _ag.ShowInformationMessageBox(AppResources.AppStrings.DownloadingMessage, result);
+                            _ag.BasicNotificationMessage(DeviceStrings.messageTitleLoadingData, result);
                             return;
                         }
 
                         // Validation runs once here, after all values have arrived.
                         Device.Validator.Validate(Device);
 
-                        Device.BackgroundMonitoring.PropertyChanged -= OnTaskChanged;
-                        Device.BackgroundMonitoring.ProgressChanged -= OnProgressChanged;
+                        Device.SettingsReader.TaskChanged -= OnTaskChanged;
+                        Device.SettingsReader.ProgressChanged -= OnProgressChanged;
 
                         _loading = false;
 
                         OnHideProgressView(EventArgs.Empty);
 
-                        // The multimaster register decides both flags together: 0 sets supported
-                        // and enabled, 1 clears both, and any other value leaves them as they
-                        // were.
-                        int multiMasterMode = Convert.ToInt32(Device.Profile.SettingDictionary[Device.MultiMasterModeRegisterId].Value);
-
-                        if (multiMasterMode == 0)
-                        {
-                            Device.IsMultimasterModeSupported = true;
-                            Device.IsMultimasterModeEnabled = true;
-                        }
-                        else if (multiMasterMode == 1)
-                        {
-                            Device.IsMultimasterModeSupported = false;
-                            Device.IsMultimasterModeEnabled = false;
-                        }
-
                         ProgressTask = "";
                         ProgressPercentage = 0;
 
-                        // For TCP devices on the file transfer channel, the downloaded registers
-                        // are copied into the communication settings: 81 to address, 83 to
-                        // gateway, 85 subnet mask, 87 port and 89 host name.
-                        if (Device != null && Device.Type == DeviceType.TcpDevice && Device.ChannelType == RegisterIDs.FileTransferChannelType)
+                        // For TCP devices, the downloaded registers are copied into the communication
+                        // settings: 81 to address, 83 to gateway, 85 subnet mask, 87 port and 89
+                        // host name.
+                        if (Device != null && Device.DeviceType == DeviceType.TcpDevice)
                         {
-                            Device.CommunicationSetting.TcpIpAddress = Device.Profile.SettingDictionary[81].Value.ToString().Trim();
-                            Device.CommunicationSetting.TcpIpGetWay = Device.Profile.SettingDictionary[83].Value.ToString().Trim();
-                            Device.CommunicationSetting.TcpIpSubnetMask = Device.Profile.SettingDictionary[85].Value.ToString().Trim();
-                            Device.CommunicationSetting.TcpPort = (int)Device.Profile.SettingDictionary[87].Value;
-                            Device.CommunicationSetting.TcpIpHostName = Device.Profile.SettingDictionary[89].Value.ToString().Trim();
+                            Device.CurCommunicationSettings.IpAddress = Device.Configuration.Settings[81].Value.ToString().Trim();
+                            Device.CurCommunicationSettings.Gateway = Device.Configuration.Settings[83].Value.ToString().Trim();
+                            Device.CurCommunicationSettings.Subnet = Device.Configuration.Settings[85].Value.ToString().Trim();
+                            Device.CurCommunicationSettings.PortNumber = Convert.ToInt32(Device.Configuration.Settings[87].Value);
+                            Device.CurCommunicationSettings.Hostname = Device.Configuration.Settings[89].Value.ToString().Trim();
                         }
                     }
                     else
                     {
-                        _ag.ShowInformationMessageBox(AppResources.AppStrings.RegisterIDMessage, AppResources.AppStrings.NotConnectedMessage);
+                        _ag.BasicNotificationMessage(DeviceStrings.labelError, DeviceStrings.errorCouldNotConnectToDevice);
                     }
                 }
             }
             catch (Exception error)
             {
-                _ag.ShowErrorMessageBox(AppResources.AppStrings.DownloadingMessage, error);
+                _ag.DisplayOperationResult(DeviceStrings.messageTitleLoadingData, error);
             }
             finally
             {
@@ -549,17 +536,17 @@ namespace Device.Base.ViewModels
             {
                 if (Device != null)
                 {
-                    if (IsCommunicating == true)
+                    if (CommunicationSettingsAreValid == true)
                     {
-                        if (Device.ProgrammingCable != null)
+                        if (Device.SettingsWriter != null)
                         {
-                            IsBackupRestore = true;
+                            IsBusy = true;
 
                             string result = await UploadSettingsAsync(Device, false);
 
                             if (!string.IsNullOrWhiteSpace(result))
                             {
-                                _ag.ShowInformationMessageBox(AppResources.AppStrings.UploadingMessage, result);
+                                _ag.BasicNotificationMessage(DeviceStrings.messageTitleSavingData, result);
                                 return;
                             }
 
@@ -581,36 +568,32 @@ namespace Device.Base.ViewModels
 
                                         if (string.IsNullOrWhiteSpace(result))
                                         {
-                                            uploadItem.Icon = new BitmapImage(new Uri("/Device.Resources;component/Resources/Images/CheckPassIcon.png", UriKind.Absolute));
+                                            uploadItem.Icon = new BitmapImage(new Uri("pack://application:,,,/Device.Resources;component/Resources/Images/CheckPassIcon.png", UriKind.Absolute));
                                         }
                                         else
                                         {
                                             uploadItem.Result = result;
 
-                                            uploadItem.Icon = new BitmapImage(new Uri("/Device.Resources;component/Resources/Images/CrossFailIcon.png", UriKind.Absolute));
+                                            uploadItem.Icon = new BitmapImage(new Uri("pack://application:,,,/Device.Resources;component/Resources/Images/CrossFailIcon.png", UriKind.Absolute));
                                         }
                                     }
                                 }
                             }
-
-                            // Reached after the source upload, even when some extra devices
-                            // failed.
-                            Device.Profile.Editable = false;
                         }
                     }
                     else
                     {
-                        _ag.ShowInformationMessageBox(AppResources.AppStrings.RegisterIDMessage, AppResources.AppStrings.NotConnectedMessage);
+                        _ag.BasicNotificationMessage(DeviceStrings.labelError, DeviceStrings.errorCouldNotConnectToDevice);
                     }
                 }
             }
             catch (Exception error)
             {
-                _ag.ShowErrorMessageBox(AppResources.AppStrings.UploadingMessage, error);
+                _ag.DisplayOperationResult(DeviceStrings.messageTitleSavingData, error);
             }
             finally
             {
-                IsBackupRestore = false;
+                IsBusy = false;
             }
         }
 
@@ -620,15 +603,15 @@ namespace Device.Base.ViewModels
             ShowInputBoxEvent showInputBoxEvent = _ag.GetEvent<ShowInputBoxEvent>();
 
             ShowInputBoxMessage showInputBoxMessage = new ShowInputBoxMessage(AddUploadItem_Callback);
-            showInputBoxMessage.Input = "";
+            showInputBoxMessage.DefaultText = "";
 
-            if (Device.Type != DeviceType.RtuDevice)
+            if (Device.DeviceType != DeviceType.RtuDevice)
             {
-                showInputBoxMessage.Caption = string.Format(AppResources.AppStrings.HostnameIDFormat, Device.ChannelType);
+                showInputBoxMessage.Message = DeviceStrings.messageEnterHostname;
             }
             else
             {
-                showInputBoxMessage.Caption = string.Format(AppResources.AppStrings.AddressFormat, Device.ChannelType);
+                showInputBoxMessage.Message = DeviceStrings.messageEnterSlaveId;
             }
 
             showInputBoxEvent.Publish(showInputBoxMessage);
@@ -641,7 +624,7 @@ namespace Device.Base.ViewModels
             // The unit id defaults to 1 when the TCP input holds no colon-separated id.
             int id = 1;
 
-            if (Device.Type == DeviceType.RtuDevice)
+            if (Device.DeviceType == DeviceType.RtuDevice)
             {
                 // RTU input must be a plain number, the unit id; anything else is dropped without
                 // adding an item.
@@ -651,7 +634,7 @@ namespace Device.Base.ViewModels
                 }
             }
 
-            if (Device.Type == DeviceType.TcpDevice)
+            if (Device.DeviceType == DeviceType.TcpDevice)
             {
                 // TCP input is "host:id", for example "meter7:3" gives host meter7 and id 3; only
                 // the first two colon parts are read.
@@ -673,9 +656,9 @@ namespace Device.Base.ViewModels
 
             UploadItem uploadItem = new UploadItem
             {
-                Icon = new BitmapImage(new Uri("/Device.Resources;component/Resources/Images/HyphenIcon.png", UriKind.Absolute)),
+                Icon = new BitmapImage(new Uri("pack://application:,,,/Device.Resources;component/Resources/Images/HyphenIcon.png", UriKind.Absolute)),
                 Hostname = hostname,
-                Port = Device.CommunicationSetting.TcpPort,
+                Port = Device.CurCommunicationSettings.PortNumber,
                 ID = id,
                 Result = "",
             };
@@ -690,10 +673,10 @@ namespace Device.Base.ViewModels
                 if (Device != null)
                 {
                     // Communication updates need both an open connection and a programming cable.
-                    if (IsCommunicating == true && Device.ProgrammingCable != null)
+                    if (CommunicationSettingsAreValid == true && Device.SettingsWriter != null)
                     {
-                        Device.ProgrammingCable.PropertyChanged += OnTaskChanged;
-                        Device.ProgrammingCable.ProgressChanged += OnProgressChanged;
+                        Device.SettingsWriter.TaskChanged += OnTaskChanged;
+                        Device.SettingsWriter.ProgressChanged += OnProgressChanged;
 
                         OnShowProgressView(EventArgs.Empty);
 
@@ -703,12 +686,12 @@ namespace Device.Base.ViewModels
 
                         if (!string.IsNullOrWhiteSpace(result))
                         {
-                            _ag.ShowInformationMessageBox(AppResources.AppStrings.UploadingMessage, result);
+                            _ag.BasicNotificationMessage(DeviceStrings.messageTitleSavingData, result);
                             return;
                         }
 
-                        Device.ProgrammingCable.PropertyChanged -= OnTaskChanged;
-                        Device.ProgrammingCable.ProgressChanged -= OnProgressChanged;
+                        Device.SettingsWriter.TaskChanged -= OnTaskChanged;
+                        Device.SettingsWriter.ProgressChanged -= OnProgressChanged;
 
                         OnHideProgressView(EventArgs.Empty);
 
@@ -717,13 +700,13 @@ namespace Device.Base.ViewModels
                     }
                     else
                     {
-                        _ag.ShowInformationMessageBox(AppResources.AppStrings.RegisterIDMessage, AppResources.AppStrings.NotConnectedMessage);
+                        _ag.BasicNotificationMessage(DeviceStrings.labelError, DeviceStrings.errorCouldNotConnectToDevice);
                     }
                 }
             }
             catch (Exception error)
             {
-                _ag.ShowErrorMessageBox(AppResources.AppStrings.UploadingMessage, error);
+                _ag.DisplayOperationResult(DeviceStrings.messageTitleSavingData, error);
             }
             finally
             {
@@ -754,7 +737,7 @@ namespace Device.Base.ViewModels
 
         private IDevice CreateUploadDevice(IDevice source, string hostname, int id)
         {
-            IDevice newInstance = source.Clone();
+            IDevice newInstance = source.CreateCopy();
 
             if (newInstance == null)
             {
@@ -763,27 +746,28 @@ namespace Device.Base.ViewModels
 
             // The clone keeps every setting of the source; only the host name and unit id
             // registers are overwritten for the target device.
-            foreach (KeyValuePair<int, Setting> setting in newInstance.Profile.SettingDictionary)
+            foreach (KeyValuePair<int, Setting> setting in newInstance.Configuration.Settings)
             {
-                if (setting.Value.RegisterId == Device.HostnameRegisterId)
+                if (setting.Value.Id == 89)
                 {
-                    setting.Value.SetUnsaved(hostname);
-                    // The new values stay unsaved but IsChanged is cleared on them right after
-                    // SetUnsaved.
-                    setting.Value.IsChanged = false;
+                    setting.Value.Value = hostname;
+                    // The new values are set but IsDirty is cleared on them right after.
+                    setting.Value.IsDirty = false;
                 }
 
-                if (setting.Value.RegisterId == Device.UnitIdRegisterId)
+                if (setting.Value.Id == Device.SlaveIdRegister)
                 {
-                    setting.Value.SetUnsaved(id);
-                    setting.Value.IsChanged = false;
+                    setting.Value.Value = id;
+                    setting.Value.IsDirty = false;
                 }
             }
 
-            // The unsaved communication setting carries the target host and unit id, so the clone
-            // is reached at the new address, not the source's.
-            newInstance.UnsavedCommunicationSetting.TcpIpHostName = hostname;
-            newInstance.UnsavedCommunicationSetting.TcpUnitID = id;
+            // The new communication settings carry the target host and unit id, so the clone is
+            // reached at the new address, not the source's; the source's IP address would be
+            // preferred to the host name, so it is cleared.
+            newInstance.NewCommunicationSettings.IpAddress = null;
+            newInstance.NewCommunicationSettings.Hostname = hostname;
+            newInstance.NewCommunicationSettings.SlaveId = id;
 
             return newInstance;
         }
@@ -795,17 +779,17 @@ namespace Device.Base.ViewModels
 
             try
             {
-                device.ProgrammingCable.PropertyChanged += OnTaskChanged;
-                device.ProgrammingCable.ProgressChanged += OnProgressChanged;
+                device.SettingsWriter.TaskChanged += OnTaskChanged;
+                device.SettingsWriter.ProgressChanged += OnProgressChanged;
 
-                // The extension call runs on a worker thread so the window stays responsive while
+                // The write runs on a worker thread so the window stays responsive while
                 // progress events update the bound properties.
-                result = await Task.Run(() => IDeviceExtentions.UploadSettingsAsync(device, isExtraDevice));
+                result = await Task.Run(() => device.WriteSettings(isExtraDevice));
 
                 Thread.Sleep(10);
 
-                device.ProgrammingCable.PropertyChanged -= OnTaskChanged;
-                device.ProgrammingCable.ProgressChanged -= OnProgressChanged;
+                device.SettingsWriter.TaskChanged -= OnTaskChanged;
+                device.SettingsWriter.ProgressChanged -= OnProgressChanged;
             }
             catch (Exception error)
             {
@@ -821,18 +805,18 @@ namespace Device.Base.ViewModels
         {
             try
             {
-                IsBackupRestore = true;
+                IsBusy = true;
 
-                if (Device != null && Device.ProgrammingCable != null)
+                if (Device != null && Device.SettingsWriter != null)
                 {
-                    // IsBackupRestore is cleared in the continuation, once the password task has
+                    // IsBusy is cleared in the continuation, once the password task has
                     // finished, not when this method returns.
-                    Task.Factory.StartNew(UpdateDevicePassword).ContinueWith((x) => { IsBackupRestore = false; });
+                    Task.Factory.StartNew(UpdateDevicePassword).ContinueWith((x) => { IsBusy = false; });
                 }
             }
             catch (Exception error)
             {
-                _ag.ShowErrorMessageBox(AppResources.ClassStrings.PasswordMessageFLFormat, error);
+                _ag.DisplayOperationResult(DeviceStrings.screenConfigLabelPassword, error);
             }
         }
 
@@ -840,80 +824,80 @@ namespace Device.Base.ViewModels
         {
             // A register id of 0 means this device type has no such command, so the user is told
             // instead of writing.
-            if (Device.FactoryResetRegisterId == 0)
+            if (Device.FactoryResetRegister == 0)
             {
-                _ag.ShowInformationMessageBox(AppResources.AppStrings.RegisterIDMessage, AppResources.ClassStrings.NoRegisterIdFormat);
+                _ag.BasicNotificationMessage(DeviceStrings.labelError, DeviceStrings.messageCommandNotSupported);
                 return;
             }
 
-            Reset(Device.FactoryResetRegisterId);
+            Reset(Device.FactoryResetRegister);
         }
 
         private void ResetDemand()
         {
-            if (Device.DemandResetRegisterId == 0)
+            if (Device.ResetDemandRegister == 0)
             {
-                _ag.ShowInformationMessageBox(AppResources.AppStrings.RegisterIDMessage, AppResources.ClassStrings.NoRegisterIdFormat);
+                _ag.BasicNotificationMessage(DeviceStrings.labelError, DeviceStrings.messageCommandNotSupported);
                 return;
             }
 
-            Reset(Device.DemandResetRegisterId);
+            Reset(Device.ResetDemandRegister);
         }
 
         private void MinReset()
         {
-            if (Device.MinResetRegisterId == 0)
+            if (Device.MinResetRegister == 0)
             {
-                _ag.ShowInformationMessageBox(AppResources.AppStrings.RegisterIDMessage, AppResources.ClassStrings.NoRegisterIdFormat);
+                _ag.BasicNotificationMessage(DeviceStrings.labelError, DeviceStrings.messageCommandNotSupported);
                 return;
             }
 
-            Reset(Device.MinResetRegisterId);
+            Reset(Device.MinResetRegister);
         }
 
         private void MaxReset()
         {
-            if (Device.MaxResetRegisterId == 0)
+            if (Device.MaxResetRegister == 0)
             {
-                _ag.ShowInformationMessageBox(AppResources.AppStrings.RegisterIDMessage, AppResources.ClassStrings.NoRegisterIdFormat);
+                _ag.BasicNotificationMessage(DeviceStrings.labelError, DeviceStrings.messageCommandNotSupported);
                 return;
             }
 
-            Reset(Device.MaxResetRegisterId);
+            Reset(Device.MaxResetRegister);
         }
 
         private void ResetParameter()
         {
-            if (Device.ParaResetRegisterId == 0)
+            if (Device.ResetParameterRegister == 0)
             {
-                _ag.ShowInformationMessageBox(AppResources.AppStrings.RegisterIDMessage, AppResources.ClassStrings.NoRegisterIdFormat);
+                _ag.BasicNotificationMessage(DeviceStrings.labelError, DeviceStrings.messageCommandNotSupported);
                 return;
             }
 
-            Reset(Device.ParaResetRegisterId);
+            Reset(Device.ResetParameterRegister);
         }
 
         private void EnergyDigitReset()
         {
-            if (Device.DigitResetRegisterId == 0)
+            if (Device.EnergyDigitResetRegister == 0)
             {
-                _ag.ShowInformationMessageBox(AppResources.AppStrings.RegisterIDMessage, AppResources.ClassStrings.NoRegisterIdFormat);
+                _ag.BasicNotificationMessage(DeviceStrings.labelError, DeviceStrings.messageCommandNotSupported);
                 return;
             }
 
-            Reset(Device.DigitResetRegisterId);
+            Reset(Device.EnergyDigitResetRegister);
         }
 
 
         private void ResetRunHours()
         {
-            if (Device.AlarmResetRegisterId == 0)
+            if (Device.ResetRunHoursRegister == 0)
             {
-                _ag.ShowInformationMessageBox(AppResources.AppStrings.RegisterIDMessage, AppResources.ClassStrings.NoRegisterIdFormat);
+                _ag.BasicNotificationMessage(DeviceStrings.labelError, DeviceStrings.messageCommandNotSupported);
                 return;
             }
 
-            Reset(Device.AlarmResetRegisterId);
+            Reset(Device.ResetRunHoursRegister);
         }
 
         /// <summary>
@@ -928,30 +912,30 @@ namespace Device.Base.ViewModels
                 // box from there.
                 Task.Factory.StartNew(() =>
                 {
-                    if (!IsCommunicating || Device.ProgrammingCable == null)
+                    if (!CommunicationSettingsAreValid || Device.SettingsWriter == null)
                     {
-                        _ag.ShowInformationMessageBox(AppResources.AppStrings.RegisterIDMessage, AppResources.AppStrings.NotConnectedMessage);
+                        _ag.BasicNotificationMessage(DeviceStrings.labelError, DeviceStrings.errorCouldNotConnectToDevice);
                         return;
                     }
 
-                    Setting setting = Device.Profile.SettingDictionary[registerId];
-                    string result = IDeviceExtentions.WriteAsync(Device, setting);
+                    Setting setting = Device.Configuration.Settings[registerId];
+                    string result = Device.WriteSetting(setting);
 
                     if (!string.IsNullOrWhiteSpace(result))
                     {
-                        _ag.ShowErrorMessageBox(AppResources.AppStrings.RegisterIDMessage, result);
+                        MessageSender.SendErrorMessage(_ag, DeviceStrings.labelError, result);
                     }
-                }).ContinueWith((x) => { IsBackupRestore = false; });
+                }).ContinueWith((x) => { IsBusy = false; });
             }
             catch (Exception error)
             {
-                _ag.ShowErrorMessageBox(AppResources.AppStrings.RegisterIDMessage, error);
+                _ag.DisplayOperationResult(DeviceStrings.labelError, error);
             }
         }
 
         private void LoadHome()
         {
-            _rg.NavigateIfNotCurrent(AppResources.AppStrings.HomeTitle, "Home");
+            _rg.RequestNavigate(StringConst.MAINREGION, StringConst.SHELLHOMEVIEW);
         }
 
         # endregion
@@ -960,22 +944,22 @@ namespace Device.Base.ViewModels
 
         private string DownloadSettings()
         {
-            return IDeviceExtentions.DownloadSettingsAsync(Device);
+            return Device.ReadSettings();
         }
 
 
         private string UpdateCommunicationSettings()
         {
-            return IDeviceExtentions.UpdateCommunicationAsync(Device);
+            return Device.WriteCommunicationSettings();
         }
 
         private void UpdateDevicePassword()
         {
-            string result = BackupRestore.UpdatePassword(Device);
+            string result = Device.UpdatePassword();
 
             if (!string.IsNullOrWhiteSpace(result))
             {
-                _ag.ShowInformationMessageBox(AppResources.AppStrings.UpdatingMessage, result);
+                _ag.BasicNotificationMessage(DeviceStrings.screenConfigLabelUpdate, result);
             }
         }
 
@@ -984,22 +968,15 @@ namespace Device.Base.ViewModels
         {
             if (Device != null)
             {
-                if (Device.Type == DeviceType.RtuDevice)
+                if (Device.DeviceType == DeviceType.RtuDevice)
                 {
-                    if (e.PropertyName == "RtuBaudRate"
-                        || e.PropertyName == "RtuDataBits"
-                        || e.PropertyName == "RtuPairity")
+                    if (e.PropertyName == "Baudrate"
+                        || e.PropertyName == "DataBits"
+                        || e.PropertyName == "Parity")
                     {
-                        // Channel types listed as 16-bit take the baud rate value in 16-bit form;
-                        // all others use the 32-bit form.
-                        if (RegisterIDs.UintType16ChannelType.Contains(Device.ChannelType))
-                        {
-                            Device.Profile.SettingDictionary[Device.BaudrateRegisterId].SetUnsaved(Device.CommunicationSetting.RtuBaudRateValue16(4));
-                        }
-                        else
-                        {
-                            Device.Profile.SettingDictionary[Device.BaudrateRegisterId].SetUnsaved(Device.CommunicationSetting.RtuBaudRateValue32(4));
-                        }
+                        // The RS-485 code of baud rate, parity and stop bits; 4 when it cannot be
+                        // worked out.
+                        Device.Configuration.Settings[Device.Rs485Register].Value = Rs485SettingCalculator.CalculatorB(Device.CurCommunicationSettings, 4);
                     }
                 }
             }
@@ -1008,42 +985,39 @@ namespace Device.Base.ViewModels
             // the dictionary has that key.
             if (e.PropertyName == "ActiveProfileId")
             {
-                if (Device != null && Device.Profile != null && Device.Profile.SettingDictionary != null)
+                if (Device != null && Device.Configuration != null && Device.Configuration.Settings != null)
                 {
-                    if (Device.Profile.SettingDictionary.ContainsKey(Device.UnitIdRegisterId))
+                    if (Device.Configuration.Settings.ContainsKey(Device.SlaveIdRegister))
                     {
-                        Device.Profile.SettingDictionary[Device.UnitIdRegisterId].SetUnsaved(Device.CommunicationSetting.TcpUnitID);
+                        Device.Configuration.Settings[Device.SlaveIdRegister].Value = Device.CurCommunicationSettings.SlaveId;
                     }
                 }
             }
 
             if (Device != null)
             {
-                if (Device.Type == DeviceType.TcpDevice)
+                if (Device.DeviceType == DeviceType.TcpDevice)
                 {
-                    if (Device.ChannelType == RegisterIDs.FileTransferChannelType)
-                    {
-                        if (e.PropertyName == "TcpIpAddress")
+                        if (e.PropertyName == "IpAddress")
                         {
-                            Device.Profile.SettingDictionary[81].SetUnsaved(Device.CommunicationSetting.TcpIpAddress);
+                            Device.Configuration.Settings[81].Value = Device.CurCommunicationSettings.IpAddress;
                         }
-                        if (e.PropertyName == "TcpIpHostName")
+                        if (e.PropertyName == "Hostname")
                         {
-                            Device.Profile.SettingDictionary[89].SetUnsaved(Device.CommunicationSetting.TcpIpHostName);
+                            Device.Configuration.Settings[89].Value = Device.CurCommunicationSettings.Hostname;
                         }
-                        if (e.PropertyName == "TcpIpGetWay")
+                        if (e.PropertyName == "Gateway")
                         {
-                            Device.Profile.SettingDictionary[83].SetUnsaved(Device.CommunicationSetting.TcpIpGetWay);
+                            Device.Configuration.Settings[83].Value = Device.CurCommunicationSettings.Gateway;
                         }
-                        if (e.PropertyName == "TcpIpSubnetMask")
+                        if (e.PropertyName == "Subnet")
                         {
-                            Device.Profile.SettingDictionary[85].SetUnsaved(Device.CommunicationSetting.TcpIpSubnetMask);
+                            Device.Configuration.Settings[85].Value = Device.CurCommunicationSettings.Subnet;
                         }
-                        if (e.PropertyName == "TcpPort")
+                        if (e.PropertyName == "PortNumber")
                         {
-                            Device.Profile.SettingDictionary[87].SetUnsaved(Device.CommunicationSetting.TcpPort);
+                            Device.Configuration.Settings[87].Value = Device.CurCommunicationSettings.PortNumber;
                         }
-                    }
                 }
             }
         }

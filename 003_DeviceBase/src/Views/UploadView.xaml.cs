@@ -14,9 +14,6 @@ namespace Device.Base.Views
     {
         readonly IDeviceViewModel _vm;
 
-        /// <summary>
-        /// The view model must derive from BaseViewModel, or the cast on unchecking throws.
-        /// </summary>
         public UploadView(IDeviceViewModel vm)
         {
             _vm = vm;
@@ -43,7 +40,8 @@ namespace Device.Base.Views
             rowList.Height = new GridLength(0);
             rowButtons.Height = new GridLength(0);
 
-            ((BaseViewModel)_vm).UploadSelectItems();
+            // Without the tick the upload goes to the connected device alone.
+            _vm.SelectedDevices.Clear();
         }
     }
 }
