@@ -234,7 +234,7 @@ namespace Device.Base.ViewModels
             get { return _selectedNode; }
             set
             {
-                // Node selection maps the header text to one visible panel; each panel's setter
+                // Node selection maps the node's tag to one visible panel; each panel's setter
                 // collapses the others.
                 if (SetProperty(ref _selectedNode, value))
                 {
@@ -255,22 +255,22 @@ namespace Device.Base.ViewModels
                     {
                         case "Communication":
                             {
-                                MeasurementsVisibility = Visibility.Visible;
+                                CommunicationVisibility = Visibility.Visible;
                                 return;
                             }
                         case "Measurement":
                             {
-                                CommunicationVisibility = Visibility.Visible;
+                                MeasurementsVisibility = Visibility.Visible;
                                 return;
                             }
                         case "ConnectionMonitoring":
                             {
-                                ServiceVisibility = Visibility.Visible;
+                                DisplayVisibility = Visibility.Visible;
                                 return;
                             }
                         case "Service":
                             {
-                                DisplayVisibility = Visibility.Visible;
+                                ServiceVisibility = Visibility.Visible;
                                 return;
                             }
                     }
