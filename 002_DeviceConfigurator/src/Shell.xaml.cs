@@ -5,13 +5,17 @@ using System.Globalization;
 using System.Windows.Markup;
 using Device.Base.Events;
 using Device.Base.Messages;
-using Device.Configurator.Interfaces;
 using Device.Resources.Classes;
 using Microsoft.Practices.Prism.PubSubEvents;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using Device.Resources.Commands;
 using Device.Base.BaseClasses;
+using Device.Configurator.Interfaces;
+using Device.Configurator.Views;
+using Device.Configurator.Views.Wizard;
+using Device.Resources.Resources;
+using Microsoft.Win32;
+using Unity;
 namespace Device.Configurator
 {
     public partial class Shell : Window
@@ -19,21 +23,25 @@ namespace Device.Configurator
         private delegate void RaiseNotifyMessageDelegate(NotifyMessage message);
         private delegate void RaiseErrorMessageDelegate(ErrorMessage error);
         private delegate void RaiseExceptionDelegate(Exception exception);
+        private readonly IUnityContainer _uc;
         /// <summary>
         /// Initializes a new instance of the <see cref="Shell"/> class with the specified
         /// event aggregator and view model as data context.
         /// </summary>
         /// <param name="ag">The event aggregator object with all possible events
         /// and handlers.</param>
-        public Shell(IEventAggregator ag, IShellViewModel vm)
+        /// <param name="uc">The container that creates the device wizard.</param>
+        public Shell(IEventAggregator ag, IShellViewModel vm, IUnityContainer uc)
         {
+            _uc = uc;
+
             this.Language = XmlLanguage.GetLanguage(CultureInfo.CurrentCulture.IetfLanguageTag);
 
             InitializeComponent();
 
             this.DataContext = vm;
 
-            this.Title = vm.Title;
+            this.Title = vm.ShellTitle;
             
             SubscriptionToken token = ag.GetEvent<ConfirmationRequestEvent>().Subscribe(ShowConfirmationDialog);
 
@@ -46,6 +54,14 @@ namespace Device.Configurator
             ag.GetEvent<RaiseErrorException>().Subscribe(RaiseErrorException);
 
             ag.GetEvent<RefreshScreenEvent>().Subscribe(RefreshScreen);            
+
+            ag.GetEvent<ShowOpenFileDialogEvent>().Subscribe(ShowOpenFileDialog);
+
+            ag.GetEvent<ShowSaveFileDialogEvent>().Subscribe(ShowSaveFileDialog);
+
+            ag.GetEvent<ShowInputBoxEvent>().Subscribe(ShowInputBox);
+
+            ag.GetEvent<ShowDeviceWizardEvent>().Subscribe(ShowDeviceWizard);
         }
         private void RefreshScreen(object obj)
         {
@@ -87,10 +103,11 @@ namespace Device.Configurator
         /// <param name="message"></param>
         private void ShowConfirmationDialog(ConfirmationMessage message)
         {
-            dialogWindow.DialogType = DialogType.CONFIRM;
-            dialogWindow.Title = MessageProvider.GetMessageCaption(message);
-            dialogWindow.TextMessage = MessageProvider.GetMessageText(message);
-            dialogWindow.Resource = MessageProvider.GetResourceByConfirmationMessage(message);
+            dialogWindow.DialogType = DialogType.Question;
+            dialogWindow.Title = message.Title;
+            dialogWindow.TextMessage = message.Message;
+            // The answer goes to the message's callback, and to no later dialog.
+            dialogWindow.CallBack = result => { dialogWindow.CallBack = null; message.Callback(result); };
             dialogWindow.Width = 700;
             dialogWindow.Show();
         }
@@ -125,9 +142,9 @@ namespace Device.Configurator
         /// <param name="message"></param>
         private void CreatSuccessMessage(SuccessMessage message)
         {
-            dialogWindow.DialogType = DialogType.SUCCESS;
-            dialogWindow.Title = message.Caption;
-            dialogWindow.TextMessage = message.Text;
+            dialogWindow.DialogType = DialogType.Success;
+            dialogWindow.Title = message.Title;
+            dialogWindow.TextMessage = message.Message;
             dialogWindow.Width = 700;
             dialogWindow.Show();
         }
@@ -137,9 +154,9 @@ namespace Device.Configurator
         /// <param name="message"></param>
         private void CreateNotifyMessage(NotifyMessage message)
         {
-            dialogWindow.DialogType = DialogType.NOTIFY;
-            dialogWindow.Title = message.Caption;
-            dialogWindow.TextMessage = message.Text;
+            dialogWindow.DialogType = DialogType.Warning;
+            dialogWindow.Title = message.Title;
+            dialogWindow.TextMessage = message.Message;
             dialogWindow.Width = 700;
             dialogWindow.Show();
         }       
@@ -163,8 +180,8 @@ namespace Device.Configurator
                 }
             }
 
-            dialogWindow.DialogType = DialogType.ERROR;
-            dialogWindow.Title = MessageProvider.ErrorCaption;
+            dialogWindow.DialogType = DialogType.Error;
+            dialogWindow.Title = DeviceStrings.screenErrorWindowTitle;
             dialogWindow.TextMessage = exception.Message + "\n" + innerExceptions;
             dialogWindow.Width = 700;
             dialogWindow.Show();
@@ -175,11 +192,54 @@ namespace Device.Configurator
         /// <param name="error"></param>
         private void CreateErrorMessage(ErrorMessage error)
         {
-            dialogWindow.DialogType = DialogType.ERROR;
-            dialogWindow.Title = !string.IsNullOrEmpty(error.Caption) ? error.Caption : MessageProvider.ErrorCaption;
-            dialogWindow.TextMessage = error.Text;
+            dialogWindow.DialogType = DialogType.Error;
+            dialogWindow.Title = !string.IsNullOrEmpty(error.Title) ? error.Title : DeviceStrings.screenErrorWindowTitle;
+            dialogWindow.TextMessage = error.Message;
             dialogWindow.Width = 700;
             dialogWindow.Show();
         }        
+        /// <summary>
+        /// Show the open file dialog when <see cref="ShowOpenFileDialogEvent"/> is raised; the
+        /// callback gets the chosen file, or null.
+        /// </summary>
+        /// <param name="message"></param>
+        private void ShowOpenFileDialog(OpenFileMessage message)
+        {
+            var dialog = new OpenFileDialog { Title = message.Title, Filter = message.Filter, DefaultExt = message.DefaultExtension, InitialDirectory = message.InitialDirectory };
+            message.Callback(dialog.ShowDialog(this) == true ? dialog.FileName : null);
+        }
+        /// <summary>
+        /// Show the save file dialog when <see cref="ShowSaveFileDialogEvent"/> is raised; the
+        /// callback gets the chosen file, or null.
+        /// </summary>
+        /// <param name="message"></param>
+        private void ShowSaveFileDialog(SaveFileMessage message)
+        {
+            var dialog = new SaveFileDialog { Title = message.Title, Filter = message.Filter, DefaultExt = message.DefaultExtension, InitialDirectory = message.InitialDirectory, FileName = message.Filename };
+            message.Callback(dialog.ShowDialog(this) == true ? dialog.FileName : null);
+        }
+        /// <summary>
+        /// Show the input box when <see cref="ShowInputBoxEvent"/> is raised; the callback gets
+        /// the input only when the user confirms it.
+        /// </summary>
+        /// <param name="message"></param>
+        private void ShowInputBox(ShowInputBoxMessage message)
+        {
+            var inputBox = new GeneralInputBox(message.Title, message.Message, message.DefaultText) { Owner = this };
+            if (inputBox.ShowDialog() == true)
+                message.Callback(inputBox.UserInput);
+        }
+        /// <summary>
+        /// Show the device wizard when <see cref="ShowDeviceWizardEvent"/> is raised; the callback
+        /// gets the chosen device, or null when the wizard was closed without one.
+        /// </summary>
+        /// <param name="message"></param>
+        private void ShowDeviceWizard(ShowDeviceWizardMessage message)
+        {
+            var wizard = _uc.Resolve<DeviceWizard>();
+            wizard.Owner = this;
+            wizard.ShowDialog();
+            message.Callback(wizard.Device);
+        }
     }
 }

@@ -47,6 +47,11 @@ namespace Microsoft.Practices.Prism.Commands
             : base(o => executeMethod(), canExecuteMethod == null ? (Func<object, bool>)null : o => canExecuteMethod())
         {
         }
+
+        public void Execute()
+        {
+            Execute(null);
+        }
     }
 
     public class DelegateCommand<T> : DelegateCommandBase

@@ -61,6 +61,23 @@ namespace Device.Tests
         }
 
         [Fact]
+        public void DeviceDefinitionsHoldEveryRegisterTheJobsUse()
+        {
+            var device = TestDevices.Load();
+            int[] registers =
+            {
+                device.SlaveIdRegister, device.Rs485Register, device.FactoryResetRegister, device.ResetDemandRegister,
+                device.MinResetRegister, device.MaxResetRegister, device.ResetParameterRegister,
+                device.EnergyDigitResetRegister, device.ResetRunHoursRegister, 81, 83, 85, 87, 89
+            };
+
+            Assert.All(registers, r => Assert.True(device.Configuration.Settings.ContainsKey(r), "register " + r));
+            Assert.All(device.Configuration.Settings, s => Assert.Equal(s.Key, s.Value.Id));
+            Assert.Equal(81, device.IpAddressRegister);
+            Assert.DoesNotContain(device.Configuration.Settings.Keys, r => r == device.PasswordRegister);
+        }
+
+        [Fact]
         public void UpdateAllSettingsIsDirtySetsEveryFlag()
         {
             var configuration = TestDevices.Load().Configuration;

@@ -1,4 +1,3 @@
-using Device.Base.Models.Base;
 using Device.Configurator.ViewModels;
 using Infragistics.Controls.Menus;
 using Microsoft.Practices.Prism.Commands;

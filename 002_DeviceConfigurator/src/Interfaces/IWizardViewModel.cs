@@ -99,9 +99,19 @@ namespace Device.Configurator.Interfaces
         bool RefreshNeeded { get; set; }
 
         /// <summary>
+        /// Gets or sets a value indicating whether validation is paused.
+        /// </summary>
+        bool IsStopValidating { get; set; }
+
+        /// <summary>
         /// Loads the devices.
         /// </summary>
         void LoadDevices();
+
+        /// <summary>
+        /// Starts the wizard again at its first step, with the registered devices.
+        /// </summary>
+        void Initialize();
 
         /// <summary>
         /// The interface does not extend INotifyPropertyChanged, so this event is declared here

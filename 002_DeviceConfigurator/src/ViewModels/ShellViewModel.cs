@@ -7,6 +7,7 @@ using Device.Base.Messages;
 using Device.Configurator.Interfaces;
 using Device.Configurator.Views;
 using Device.Configurator.Views.Wizard;
+using Device.Resources.Resources;
 using Infragistics.Controls.Menus;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Mvvm;
@@ -53,15 +54,18 @@ namespace Device.Configurator.ViewModels
             // Upload need one. These lambdas are evaluated again only when RaiseCanExecuteChanged
             // is called.
             NewCommand = new DelegateCommand(New, () =>
-                                                  _deviceViewModel == null || _deviceViewModel.SetupModel == null);
+                                                  _deviceViewModel == null || _deviceViewModel.Device == null);
             OpenCommand = new DelegateCommand(Open, () => _deviceViewModel == null || 
-                                                          _deviceViewModel.SetupModel == null);
+                                                          _deviceViewModel.Device == null);
             SaveCommand = new DelegateCommand(Save, () => _deviceViewModel != null &&
-                                                          _deviceViewModel.SetupModel != null);
+                                                          _deviceViewModel.Device != null);
             DownloadCommand = new DelegateCommand(Download, () => _deviceViewModel != null &&
-                                                                  _deviceViewModel.SetupModel != null);
+                                                                  _deviceViewModel.Device != null);
             UploadCommand = new DelegateCommand(Upload, () => _deviceViewModel != null &&
-                                                              _deviceViewModel.SetupModel != null);
+                                                              _deviceViewModel.Device != null);
+
+            // The menu is there from the start, so New and Open can be chosen.
+            BuildXamMenu();
         }
         #endregion
         #region Properties
@@ -118,35 +122,35 @@ namespace Device.Configurator.ViewModels
                 new XamMenuItem
                 {
                     Icon = new Image() {Source = new BitmapImage(new Uri("pack://application:,,,/Device.Configurator;component/Resources/new-source.png", UriKind.Absolute)), Height = 25, Width = 25},
-                    Header = Resources.New,
+                    Header = DeviceStrings.menuNew,
                     Command = NewCommand,
                     ToolTip = Resources.ToolTip,
                 },
                 new XamMenuItem
                 {
                     Icon = new Image() {Source = new BitmapImage(new Uri("pack://application:,,,/Device.Configurator;component/Resources/open-source.png", UriKind.Absolute)), Height = 25, Width = 25},
-                    Header = Resources.Open,
+                    Header = DeviceStrings.menuOpen,
                     Command = OpenCommand,
                     ToolTip = Resources.ToolTip,
                 },
                 new XamMenuItem
                 {
                     Icon = new Image() {Source = new BitmapImage(new Uri("pack://application:,,,/Device.Configurator;component/Resources/saveAs.png", UriKind.Absolute)), Height = 25, Width = 25},
-                    Header = Resources.Save,
+                    Header = DeviceStrings.menuSave,
                     Command = SaveCommand,
                     ToolTip = Resources.ToolTip,
                 },
                 new XamMenuItem
                 {
                     Icon = new Image() {Source = new BitmapImage(new Uri("pack://application:,,,/Device.Configurator;component/Resources/db_execute.png", UriKind.Absolute)), Height = 25, Width = 25},
-                    Header = Resources.Download,
+                    Header = DeviceStrings.menuDownload,
                     Command = DownloadCommand,
                     ToolTip = Resources.ToolTip,
                 },
                 new XamMenuItem
                 {
                     Icon = new Image() {Source = new BitmapImage(new Uri("pack://application:,,,/Device.Configurator;component/Resources/Upload.png", UriKind.Absolute)), Height = 25, Width = 25},
-                    Header = Resources.Upload,
+                    Header = DeviceStrings.menuUpload,
                     Command = UploadCommand,
                     ToolTip = Resources.ToolTip,
                 }
@@ -155,11 +159,11 @@ namespace Device.Configurator.ViewModels
 
         void New()
         {
-            // register is set first, and the wizard result comes back through
-            // ShowDeviceWizardEvent. New_Callback calls register(false) in its finally block, so
-            // each subscription here is paired with that cleanup.
+            // register is set first, and the wizard result comes back through the message's
+            // callback. New_Callback calls register(false) in its finally block, so each wizard
+            // shown here is paired with that cleanup.
             register(true);
-            _ag.GetEvent<ShowDeviceWizardEvent>().Subscribe(New_Callback);
+            _ag.GetEvent<ShowDeviceWizardEvent>().Publish(new ShowDeviceWizardMessage(New_Callback));
         }
 
         /// <summary>
@@ -174,8 +178,8 @@ namespace Device.Configurator.ViewModels
                 // but finally still runs register(false).
                 if (dev == null) return;
 
-                // A clone is loaded so later edits don't change the object the wizard handed back.
-                var newVm = dev.Clone();
+                // A copy is loaded so later edits don't change the object the wizard handed back.
+                var newVm = dev.CreateCopy();
                 if (_deviceViewModel == null)
                     _deviceViewModel = _uc.Resolve<IDeviceViewModel>();
 
@@ -183,16 +187,16 @@ namespace Device.Configurator.ViewModels
                 // setup name.
                 _loadedFilename = string.Empty; // Reset cached name of the file in the file system
 
-                await _deviceViewModel.SetupService.LoadDevice(newVm);
+                _deviceViewModel.NewCommand.Execute(newVm);
 
                 BuildXamMenu();
-                // SetDescription on the device gives the view name to navigate to in the content
+                // ConfigViewName on the device gives the view name to navigate to in the content
                 // region.
-                _rg.RequestNavigate(Resources.ContentRegion, newVm.SetDescription());
+                _rg.RequestNavigate(StringConst.MAINREGION, newVm.ConfigViewName);
             }
             catch (Exception ex)
             {
-                _ag.DisplayOperationResult(Resources.NewDeviceError, ex);
+                _ag.DisplayOperationResult(DeviceStrings.messageTitleCreateDeviceFailed, ex);
             }
             finally
             {
@@ -206,7 +210,7 @@ namespace Device.Configurator.ViewModels
                 .Publish(new OpenFileMessage(Open_Callback)
                 {
                     Title = Resources.OpenDeviceTitle,
-                    DefaultExt = Resources.NormDeviceExtFile,
+                    DefaultExtension = Resources.NormDeviceExtFile,
                     Filter = Resources.NormDeviceFilter,
                     InitialDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Resources.DirectoryName)
                 });
@@ -233,13 +237,13 @@ namespace Device.Configurator.ViewModels
                     if (!errMsg.IsNullOrWhiteSpace())
                     {
                         this.BuildXamMenu();
-                        _rg.RequestNavigate(Resources.ContentRegion, errMsg);
+                        _rg.RequestNavigate(StringConst.MAINREGION, errMsg);
                     }
                 }
             }
             catch (Exception ex)
             {
-                _ag.DisplayOperationResult(Resources.OpenDeviceError, ex);
+                _ag.DisplayOperationResult(DeviceStrings.messageTitleLoadingData, ex);
             }
             finally
             {
@@ -255,8 +259,7 @@ namespace Device.Configurator.ViewModels
             var json = File.ReadAllText(filename);
             // The decryption key is built from an identifier of this machine. A file saved
             // elsewhere can therefore fail to decode here.
-            var key = HashHelper.GenerateKey(BitConverter.GetBytes(HashHelper.GenerateDeviceId())).ToString();
-            var jsonStr = json.SymmetricDecode(Resources.Salt, Resources.KeyPrefix + key + Resources.KeySuffix);
+            var jsonStr = json.SymmetricDecode(Resources.Salt, Resources.KeyPrefix + MachineKey() + Resources.KeySuffix);
             var dev = JsonConvert.DeserializeObject<ModbusDevice>(jsonStr);
             // DeserializeObject returns null for the JSON literal null, so this return covers that
             // case.
@@ -268,56 +271,51 @@ namespace Device.Configurator.ViewModels
             // settings. Settings already in the file are left as they are.
             if (drService.CreateDevice(dev) is { } device)
             {
-                foreach (var pair in device.Registers.Settings)
+                foreach (var pair in device.Configuration.Settings)
                 {
-                    if (dev.Registers.Settings.ContainsKey(pair.Key)) continue;
+                    if (dev.Configuration.Settings.ContainsKey(pair.Key)) continue;
                     {
                         var value = pair.Value;
                         // Each Setting is a new object, so the file's device never shares setting
                         // instances with the template device.
-                        var newSetting = new Setting
-                        {
-                            ByteOrderIndex = value.ByteOrderIndex, DataType = value.DataType,
-                            IsSigned = value.IsSigned, MaxValue = value.MaxValue, MinValue = value.MinValue,
-                            RegisterType = value.RegisterType, RequiresPassword = value.RequiresPassword,
-                            Scale = value.Scale, SettingType = value.SettingType, Text = value.Text,
-                            Unit = value.Unit, Value = value.Value, VariableType = value.VariableType
-                        };
+                        var newSetting = (Setting)value.Clone();
 
-                        dev.Registers.Settings.Add(pair.Key, newSetting);
+                        dev.Configuration.Settings.Add(pair.Key, newSetting);
                     }
                 }
             }
-            else _ag.BasicNotificationMessage(Resources.Error, Resources.FileLoadError);
-
-            // The link set on dev is cleared before the device view model takes it.
-            dev.Device = null;
+            else _ag.BasicNotificationMessage(DeviceStrings.labelError, Resources.FileLoadError);
 
             if (_deviceViewModel is null)
                 _deviceViewModel = _uc.Resolve<IDeviceViewModel>();
 
             if (_deviceViewModel == null) return null;
-            // The registers are marked as coming from JSON before LoadDevice, so the device view
-            // model can tell a file load apart from an edit.
-            dev.Registers.IsJsonLoading = true;
-            _deviceViewModel.LoadDevice(dev);
-            return dev.SetDescription();
+            _deviceViewModel.NewCommand.Execute(dev);
+            return dev.ConfigViewName;
+        }
+
+        /// <summary>
+        /// The key of the device files, made from an identifier of this machine.
+        /// </summary>
+        static string MachineKey()
+        {
+            return HashHelper.GenerateKey(BitConverter.GetBytes(HashHelper.GenerateDeviceId())).ToString();
         }
 
         void Save()
         {
-            if (_deviceViewModel == null || _deviceViewModel.SetupModel == null) return;
+            if (_deviceViewModel == null || _deviceViewModel.Device == null) return;
             // The default file name is the setup name with separators removed plus the device
             // extension. For example, "A_B" becomes "AB.ext" when the separator is "_".
-            if (_loadedFilename.IsNullOrWhiteSpace()) _loadedFilename = _deviceViewModel.SetupModel.Name.Replace(Resources.FileNameSeparator, "").AppendExtension(Resources.NormDeviceExt);
+            if (_loadedFilename.IsNullOrWhiteSpace()) _loadedFilename = _deviceViewModel.Device.Model.Replace(Resources.FileNameSeparator, "").AppendExtension(Resources.NormDeviceExt);
 
             _ag.GetEvent<ShowSaveFileDialogEvent>().Publish(new SaveFileMessage(Save_Callback)
             {
                 Title = Resources.SaveDeviceTitle,
-                DefaultExt = Resources.NormDeviceExtFile,
+                DefaultExtension = Resources.NormDeviceExtFile,
                 Filter = Resources.NormDeviceFilter,
                 InitialDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Resources.DirectoryName),
-                FileName = _loadedFilename
+                Filename = _loadedFilename
             });
         }
 
@@ -326,17 +324,19 @@ namespace Device.Configurator.ViewModels
             try
             {
                 if (filename.IsNullOrWhiteSpace()) return;
-                if (_deviceViewModel == null || _deviceViewModel.SetupModel == null) return;
-                // The setup is written as plain JSON from GetJsonString. This path doesn't call
-                // SymmetricDecode's counterpart.
-                File.WriteAllText(filename, _deviceViewModel.SetupModel.GetJsonString());
-                // Once the write succeeds, the registers are marked unchanged. If the write
+                if (_deviceViewModel == null || _deviceViewModel.Device == null) return;
+                // The chosen name is offered again by the next Save.
+                _loadedFilename = filename;
+                // The setup is written as JSON encoded with this machine's key, as LoadDevice reads
+                // it.
+                File.WriteAllText(filename, JsonConvert.SerializeObject(_deviceViewModel.Device).SymmetricEncode(Resources.Salt, Resources.KeyPrefix + MachineKey() + Resources.KeySuffix));
+                // Once the write succeeds, the settings are marked unchanged. If the write
                 // throws, this line is skipped and the state stays dirty.
-                _deviceViewModel.SetupModel.Registers.UpdateSourceState(false);
+                _deviceViewModel.Device.Configuration.UpdateAllSettingsIsDirty(false);
             }
             catch (Exception ex)
             {
-                _ag.DisplayOperationResult(Resources.SaveDeviceError, ex);
+                _ag.DisplayOperationResult(DeviceStrings.messageTitleSavingData, ex);
             }
         }
 
@@ -347,11 +347,11 @@ namespace Device.Configurator.ViewModels
                 if (_deviceViewModel == null) return;
                 // The transfer runs on the thread pool and the task isn't awaited. Exceptions
                 // thrown inside it never reach this catch, which only covers scheduling.
-                var task = Task.Run(() => _deviceViewModel.DownloadDevice());
+                var task = Task.Run(() => _deviceViewModel.DownloadCommand.Execute());
             }
             catch (Exception ex)
             {
-                _ag.DisplayOperationResult(Resources.DownloadDeviceError, ex);
+                _ag.DisplayOperationResult(DeviceStrings.messageTitleLoadingData, ex);
             }
         }
 
@@ -361,20 +361,31 @@ namespace Device.Configurator.ViewModels
             {
                 if (_deviceViewModel != null)
                 {
-                    Task.Run(() => _deviceViewModel.UploadDevice());
+                    Task.Run(() => _deviceViewModel.UploadCommand.Execute());
                 }
             }
             catch (Exception ex)
             {
-                _ag.DisplayOperationResult(Resources.UploadDeviceError, ex);
+                _ag.DisplayOperationResult(DeviceStrings.messageTitleSavingData, ex);
             }
         }
 
         void LoadHome()
         {
-            // Content is navigated before the menu region. Both use view names from the resources.
-            _rg.RequestNavigate(Resources.ContentRegion, Resources.ShellContentViewName);
-            _rg.RequestNavigate(Resources.MenuRegion, Resources.MenuViewName);
+            // Content is navigated before the menu region. Both use the region and view names of
+            // StringConst.
+            _rg.RequestNavigate(StringConst.MAINREGION, StringConst.SHELLHOMEVIEW);
+            _rg.RequestNavigate(StringConst.LEFTREGION, StringConst.SHELLHOMEMENU);
+        }
+
+        /// <summary>
+        /// Marks the view model busy or idle and lets the menu commands check again whether they
+        /// can run.
+        /// </summary>
+        void register(bool isBusy)
+        {
+            IsBusy = isBusy;
+            RaiseCanExecuteChanged();
         }
 
         void RaiseCanExecuteChanged()
@@ -392,6 +403,8 @@ namespace Device.Configurator.ViewModels
         public void OnNavigatedTo(NavigationContext navigationContext)
         {
             LoadHome();
+            // Back at home no device is loaded any more, so New and Open are enabled again.
+            RaiseCanExecuteChanged();
         }
 
         public bool IsNavigationTarget(NavigationContext navigationContext)

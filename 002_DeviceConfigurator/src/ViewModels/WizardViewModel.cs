@@ -22,6 +22,7 @@ namespace Device.Configurator.ViewModels
         private bool _step1Visible = true;
         private bool _step21Visible;
         private bool _inputIsValid;
+        private bool _isStopValidating;
         protected readonly String _convSep1;
         protected readonly String _convSep2;
         public WizardViewModel(IUnityContainer uc, IEventAggregator ag, IRegionManager rg) : base (uc, ag, rg)
@@ -102,7 +103,7 @@ namespace Device.Configurator.ViewModels
         /// </summary>
         public bool PreviousButtonEnabled
         {
-            get { return !ValidateStep1(); }
+            get { return Step21Visible; }
         } 
         /// <summary>
         /// Gets the enable state of the Next Button.
@@ -145,6 +146,14 @@ namespace Device.Configurator.ViewModels
             }
         }
         /// <summary>
+        /// Gets or sets whether validation is paused; while it is, the screen state is left alone.
+        /// </summary>
+        public bool IsStopValidating
+        {
+            get { return _isStopValidating; }
+            set { SetProperty(ref _isStopValidating, value); }
+        }
+        /// <summary>
         /// Gets the SelectedDeviceChanged Command.
         /// </summary>
         public DelegateCommand<Object> SelectedDeviceChangedCommand { get; private set; }
@@ -170,11 +179,23 @@ namespace Device.Configurator.ViewModels
         {
             var devSevice = this._uc.Resolve<IDeviceRegistrationService>();
 
-            var list = devSevice.Devices();
+            var list = devSevice.GetRegisteredDevices();
 
             // have to sort the list before display it.
-            DeviceList = list.OrderBy(d => d.Name).ThenBy(d => d.DevicePort.Port).ToList();
+            DeviceList = list.OrderBy(d => d.Model).ThenBy(d => d.Brand).ToList();
 
+        }
+        /// <summary>
+        /// The method <see cref="Initialize"/> starts the wizard again at its first step with the registered devices
+        /// and resumes validation.
+        /// </summary>
+        public void Initialize()
+        {
+            Step1Visible = true;
+            Step21Visible = false;
+            LoadDevices();
+            IsStopValidating = false;
+            ValidateScreen();
         }
         /// <summary>
         /// Gets called when the user selected a specific device in the device list inside the wizard window.
@@ -195,10 +216,10 @@ namespace Device.Configurator.ViewModels
             switch (step)
             {
                 case "1":                    
-                    if (!Validate())
+                    if (!ValidateStep1())
                         return;
-                    // Validate the Uniqueness of the device GUID.
-                    ValidateUniqueness();
+                    // Show the protocol selection of the device.
+                    GotoProtocolSelection();
                     break;
                 case "2.1":
                     if(!ValidateStep21())
@@ -223,6 +244,8 @@ namespace Device.Configurator.ViewModels
                     // Set the State that we need to rescan again, because we go back to last window 
                     // (to show only the protocol supported bt devices).
                     ((IWizardViewModel)this).RefreshNeeded = true;
+                    this.Step21Visible = false;
+                    this.Step1Visible = true;
                     break;
                 default:
                     break;
@@ -239,7 +262,7 @@ namespace Device.Configurator.ViewModels
             switch (step)
             {
                 case "1":                                        
-                    flag = Validate();
+                    flag = ValidateStep1();
                     break;
                 case "2.1":
                     flag = ValidateStep21();
@@ -259,6 +282,7 @@ namespace Device.Configurator.ViewModels
         /// </summary>
         private void GotoProtocolSelection()
         {
+            this.Step1Visible = false;
             this.Step21Visible = true;
         }
         /// <summary>
@@ -266,6 +290,8 @@ namespace Device.Configurator.ViewModels
         /// </summary>
         private void ValidateScreen()
         {                                               
+            if (IsStopValidating) return;
+
             InputIsValid = false;
 
             if (Step1Visible)
