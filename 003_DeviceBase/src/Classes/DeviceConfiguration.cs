@@ -11,7 +11,7 @@ namespace Device.Base.Classes
     public class DeviceConfiguration : ICloneable
     {
         /// <summary>
-        /// The keys are setting identifiers, and readers look up fixed keys such as 60509.
+        /// The keys are setting identifiers, the settings' 1-based register numbers.
         /// </summary>
         private ObservableDictionary<int, Setting> _settings;
         

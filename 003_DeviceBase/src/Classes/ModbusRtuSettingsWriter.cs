@@ -29,11 +29,7 @@ namespace Device.Base.Classes
             _port.ReadTimeout = 1000;
             _port.WriteTimeout = 1000;
             _port.Open();
-            ModbusSerialMaster master = ModbusSerialMaster.CreateRtu(_port);
-            master.Transport.ReadTimeout = 1000;
-            master.Transport.WriteTimeout = 1000;
-            master.Transport.Retries = 2;
-            return master;
+            return ModbusSerialMaster.CreateRtu(_port);
         }
 
         protected override void Disconnect()

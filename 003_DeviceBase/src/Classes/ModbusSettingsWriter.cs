@@ -123,7 +123,7 @@ namespace Device.Base.Classes
         protected abstract string CheckDeviceType(IDevice device);
 
         /// <summary>
-        /// Opens the connection described by the communication settings.
+        /// Opens the connection described by the communication settings and returns its master.
         /// </summary>
         protected abstract ModbusMaster Connect(IDevice device, CommunicationSettings settings);
 
@@ -154,6 +154,10 @@ namespace Device.Base.Classes
                 try
                 {
                     _master = Connect(device, settings);
+                    // One-second timeouts with 2 retries, as the readers use.
+                    _master.Transport.ReadTimeout = 1000;
+                    _master.Transport.WriteTimeout = 1000;
+                    _master.Transport.Retries = 2;
                 }
                 catch (Exception ex)
                 {

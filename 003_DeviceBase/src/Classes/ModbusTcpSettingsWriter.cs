@@ -23,11 +23,7 @@ namespace Device.Base.Classes
         {
             _client = new TcpClient { ReceiveTimeout = 1000, SendTimeout = 1000 };
             _client.Connect(!string.IsNullOrEmpty(settings.IpAddress) ? settings.IpAddress : settings.Hostname, settings.PortNumber);
-            ModbusIpMaster master = ModbusIpMaster.CreateIp(_client);
-            master.Transport.ReadTimeout = 1000;
-            master.Transport.WriteTimeout = 1000;
-            master.Transport.Retries = 2;
-            return master;
+            return ModbusIpMaster.CreateIp(_client);
         }
 
         protected override void Disconnect()
