@@ -259,7 +259,7 @@ namespace Device.Configurator.ViewModels
             var json = File.ReadAllText(filename);
             // The decryption key is built from an identifier of this machine. A file saved
             // elsewhere can therefore fail to decode here.
-            var jsonStr = json.SymmetricDecode(Resources.Salt, Resources.KeyPrefix + MachineKey() + Resources.KeySuffix);
+            var jsonStr = json.SymmetricDecode(Resources.Salt, MachineKey());
             var dev = JsonConvert.DeserializeObject<ModbusDevice>(jsonStr);
             // DeserializeObject returns null for the JSON literal null, so this return covers that
             // case.
@@ -299,7 +299,7 @@ namespace Device.Configurator.ViewModels
         /// </summary>
         static string MachineKey()
         {
-            return HashHelper.GenerateKey(BitConverter.GetBytes(HashHelper.GenerateDeviceId())).ToString();
+            return Resources.KeyPrefix + HashHelper.GenerateKey(BitConverter.GetBytes(HashHelper.GenerateDeviceId())).ToString() + Resources.KeySuffix;
         }
 
         void Save()
@@ -329,7 +329,7 @@ namespace Device.Configurator.ViewModels
                 _loadedFilename = filename;
                 // The setup is written as JSON encoded with this machine's key, as LoadDevice reads
                 // it.
-                File.WriteAllText(filename, JsonConvert.SerializeObject(_deviceViewModel.Device).SymmetricEncode(Resources.Salt, Resources.KeyPrefix + MachineKey() + Resources.KeySuffix));
+                File.WriteAllText(filename, JsonConvert.SerializeObject(_deviceViewModel.Device).SymmetricEncode(Resources.Salt, MachineKey()));
                 // Once the write succeeds, the settings are marked unchanged. If the write
                 // throws, this line is skipped and the state stays dirty.
                 _deviceViewModel.Device.Configuration.UpdateAllSettingsIsDirty(false);
