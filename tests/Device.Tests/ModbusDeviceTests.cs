@@ -103,7 +103,7 @@ namespace Device.Tests
         }
 
         [Fact]
-        public void WriteSettingsWritesTheChangedSettingsAndAnExtraDeviceGetsThemAll()
+        public void WriteSettingsWritesEveryWritableSettingButTheCommunicationSettings()
         {
             using (var line = new SerialLine())
             using (var meter = new ModbusSlave(1))
@@ -114,18 +114,48 @@ namespace Device.Tests
 
                 Assert.Equal("", device.WriteSettings(false));
                 Assert.Equal(new ushort[] { 0, 0x4020 }, meter.HoldingRegisters.Skip(4).Take(2));
-                Assert.Equal(0, meter.HoldingRegisters[2]);
-                Assert.False(device.Configuration.Settings[5].IsDirty);
-                Assert.Equal(DeviceStrings.messageNothingToWrite, device.WriteSettings(false));
-
-                Assert.Equal("", device.WriteSettings(true));
                 Assert.Equal(100, meter.HoldingRegisters[3]);
-                Assert.Equal(15, meter.HoldingRegisters[16]);
+                Assert.Equal(0, meter.HoldingRegisters[10]);
+                Assert.Equal(0, meter.HoldingRegisters[12]);
                 Assert.Equal(0, meter.HoldingRegisters[202]);
+                Assert.False(device.Configuration.Settings[5].IsDirty);
+
+                // As after Save, which marks every setting unchanged: Upload still writes them.
+                device.Configuration.UpdateAllSettingsIsDirty(false);
+                meter.HoldingRegisters[3] = 0;
+                Assert.Equal("", device.WriteSettings(false));
+                Assert.Equal(100, meter.HoldingRegisters[3]);
 
                 device.Configuration.Settings[5].Value = 1f;
                 Assert.Equal("", device.ReadSettings());
                 Assert.Equal(2.5f, Convert.ToSingle(device.Configuration.Settings[5].Value));
+            }
+        }
+
+        [Fact]
+        public void AnExtraDeviceGetsTheSourcesSettingsAndKeepsItsOwnAddress()
+        {
+            using (var source = new ModbusSlave(1))
+            using (var target = new ModbusSlave(1))
+            {
+                var device = TestDevices.Tcp(source.ListenTcp(0));
+                source.HoldingRegisters[10] = 7;
+                source.HoldingRegisters[80] = 0x0A00;
+                source.HoldingRegisters[81] = 0x0005;
+                target.HoldingRegisters[10] = 3;
+                target.HoldingRegisters[80] = 0x0A00;
+                target.HoldingRegisters[81] = 0x0009;
+                Assert.Equal("", device.ReadSettings());
+
+                var extraDevice = device.CreateCopy();
+                extraDevice.NewCommunicationSettings.PortNumber = target.ListenTcp(0);
+                Assert.Equal("", extraDevice.WriteSettings(true));
+
+                Assert.Equal(3, target.HoldingRegisters[0]);
+                Assert.Equal(100, target.HoldingRegisters[3]);
+                Assert.Equal(3, target.HoldingRegisters[10]);
+                Assert.Equal(new ushort[] { 0x0A00, 0x0009 }, target.HoldingRegisters.Skip(80).Take(2));
+                Assert.All(target.HoldingRegisters.Skip(82).Take(14), r => Assert.Equal(0, r));
             }
         }
 

@@ -32,13 +32,14 @@ namespace Device.Base.Classes
 
         #region Implementation ISettingsWriter
         /// <summary>
-        /// Writes the changed writable settings; an extra device of an upload gets every writable
-        /// setting, as it holds none of them yet. Written settings are no longer dirty.
+        /// Writes every writable setting but the communication settings, which the update of the
+        /// communication settings writes, so the connected device and an extra device of an upload
+        /// alike get them and keep their own address. Written settings are no longer dirty.
         /// </summary>
         public string WriteSettings(ModbusDevice device, bool isExtraDevice)
         {
             List<Setting> settings = device.Configuration.Settings.Values
-                .Where(s => s.Id >= 0 && s.IsWritable && (isExtraDevice || s.IsDirty)).ToList();
+                .Where(s => s.Id >= 0 && s.IsWritable && !s.IsCommunicationSetting).ToList();
             if (!settings.Any())
             {
                 return DeviceStrings.messageNothingToWrite;

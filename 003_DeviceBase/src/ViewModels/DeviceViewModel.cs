@@ -568,13 +568,19 @@ namespace Device.Base.ViewModels
 
                                         if (string.IsNullOrWhiteSpace(result))
                                         {
-                                            uploadItem.Icon = new BitmapImage(new Uri("pack://application:,,,/Device.Resources;component/Resources/Images/CheckPassIcon.png", UriKind.Absolute));
+                                            var icon = new BitmapImage(new Uri("pack://application:,,,/Device.Resources;component/Resources/Images/CheckPassIcon.png", UriKind.Absolute));
+                                            // Frozen, so the view can show an icon made on a worker thread.
+                                            icon.Freeze();
+                                            uploadItem.Icon = icon;
                                         }
                                         else
                                         {
                                             uploadItem.Result = result;
 
-                                            uploadItem.Icon = new BitmapImage(new Uri("pack://application:,,,/Device.Resources;component/Resources/Images/CrossFailIcon.png", UriKind.Absolute));
+                                            var icon = new BitmapImage(new Uri("pack://application:,,,/Device.Resources;component/Resources/Images/CrossFailIcon.png", UriKind.Absolute));
+                                            // Frozen, so the view can show an icon made on a worker thread.
+                                            icon.Freeze();
+                                            uploadItem.Icon = icon;
                                         }
                                     }
                                 }
@@ -764,7 +770,9 @@ namespace Device.Base.ViewModels
 
             // The new communication settings carry the target host and unit id, so the clone is
             // reached at the new address, not the source's; the source's IP address would be
-            // preferred to the host name, so it is cleared.
+            // preferred to the host name, so it is cleared. Before any read or update there are
+            // no new settings yet: they start from the current ones.
+            newInstance.NewCommunicationSettings = newInstance.NewCommunicationSettings ?? (CommunicationSettings)newInstance.CurCommunicationSettings.Clone();
             newInstance.NewCommunicationSettings.IpAddress = null;
             newInstance.NewCommunicationSettings.Hostname = hostname;
             newInstance.NewCommunicationSettings.SlaveId = id;
