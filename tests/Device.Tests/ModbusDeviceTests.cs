@@ -217,6 +217,22 @@ namespace Device.Tests
         }
 
         [Fact]
+        public void ARefusedCommunicationValueStopsTheUpdateBeforeAnythingIsWritten()
+        {
+            using (var meter = new ModbusSlave(1))
+            {
+                var device = TestDevices.Tcp(meter.ListenTcp(0));
+                device.NewCommunicationSettings = (Device.Base.Classes.CommunicationSettings)device.CurCommunicationSettings.Clone();
+                device.NewCommunicationSettings.SlaveId = 5;
+                device.NewCommunicationSettings.IpAddress = "10.0.0.300";
+
+                Assert.StartsWith(DeviceStrings.errorUnableToWriteSetting, device.WriteCommunicationSettings());
+                Assert.Equal(0, meter.HoldingRegisters[10]);
+                Assert.Equal(1, device.CurCommunicationSettings.SlaveId);
+            }
+        }
+
+        [Fact]
         public void UpdatePasswordSwitchesItOnChangesItAndSwitchesItOff()
         {
             using (var meter = new ModbusSlave(1))

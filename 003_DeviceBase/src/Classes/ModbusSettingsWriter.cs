@@ -55,7 +55,8 @@ namespace Device.Base.Classes
 
         /// <summary>
         /// Sends the new communication settings through the current ones; on success the new
-        /// settings become the current ones.
+        /// settings become the current ones. A value that its setting refuses stops the update
+        /// before anything is written.
         /// </summary>
         public string WriteCommunicationSettings(ModbusDevice device)
         {
@@ -70,6 +71,11 @@ namespace Device.Base.Classes
             {
                 Setting setting = device.Configuration.Settings[register.Key];
                 setting.Value = register.Value;
+                // A value that the setting refuses is not taken: then nothing is written.
+                if (!Equals(setting.Value, setting.EnumType == null ? register.Value : Enum.ToObject(setting.EnumType, register.Value)))
+                {
+                    return DeviceStrings.errorUnableToWriteSetting + LocalizationHelper.Get(setting.Name);
+                }
                 settings.Add(setting);
             }
 

@@ -490,7 +490,7 @@ namespace Device.Base.ViewModels
 
                         // For TCP devices, the downloaded registers are copied into the communication
                         // settings: 81 to address, 83 to gateway, 85 subnet mask, 87 port and 89
-                        // host name.
+                        // host name. The Update group then starts from what the meter holds.
                         if (Device != null && Device.DeviceType == DeviceType.TcpDevice)
                         {
                             Device.CurCommunicationSettings.IpAddress = Device.Configuration.Settings[81].Value.ToString().Trim();
@@ -498,6 +498,7 @@ namespace Device.Base.ViewModels
                             Device.CurCommunicationSettings.Subnet = Device.Configuration.Settings[85].Value.ToString().Trim();
                             Device.CurCommunicationSettings.PortNumber = Convert.ToInt32(Device.Configuration.Settings[87].Value);
                             Device.CurCommunicationSettings.Hostname = Device.Configuration.Settings[89].Value.ToString().Trim();
+                            Device.NewCommunicationSettings = (CommunicationSettings)Device.CurCommunicationSettings.Clone();
                         }
                     }
                     else
