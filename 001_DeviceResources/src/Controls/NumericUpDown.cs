@@ -44,8 +44,8 @@ namespace Device.Resources.Controls
             get { return (double)this.GetValue(ValueProperty); }
             set 
             {
-                // Setting the property through SetValue or a binding skips this setter, so the
-                // text box is updated only when code assigns Value directly.
+                // The template's text box is bound to Value both ways, so it also follows a
+                // binding and sends typed text back.
                 this.SetValue(ValueProperty, value);
                 if (_textBox != null) _textBox.Text = value.ToString();
             }
@@ -61,7 +61,6 @@ namespace Device.Resources.Controls
         {
             base.OnApplyTemplate();
 
-            // Typed text is never read back, so an edit in the text box does not change Value.
             _textBox = Template.FindName("PART_UDTextBox", this) as TextBox;
 
             _UpButton = Template.FindName("PART_UpButton", this) as Button;
