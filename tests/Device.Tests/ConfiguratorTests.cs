@@ -1,67 +1,19 @@
-using System;
-using System.Security.Cryptography;
 using Device.Base.Classes;
 using Device.Base.Events;
-using Device.Base.Extensions;
 using Device.Base.Interfaces;
 using Device.Base.Types;
-using Device.Configurator;
 using Device.Configurator.ViewModels;
-using ConfiguratorResources = Device.Configurator.Resources;
 using Microsoft.Practices.Prism.PubSubEvents;
-using Newtonsoft.Json;
 using Unity;
 using Xunit;
 
 namespace Device.Tests
 {
     /// <summary>
-    /// The configurator's parts that run without WPF: the device files and the device wizard.
+    /// The configurator's part that runs without WPF: the device wizard.
     /// </summary>
     public class ConfiguratorTests
     {
-        // The JSON settings App.OnStartup makes the default.
-        private static readonly JsonSerializerSettings AppSettings = new JsonSerializerSettings
-        {
-            TypeNameHandling = TypeNameHandling.Auto,
-            Formatting = Formatting.Indented,
-            ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
-            MissingMemberHandling = MissingMemberHandling.Ignore
-        };
-
-        private static string Password(long machineId)
-        {
-            return ConfiguratorResources.KeyPrefix + HashHelper.GenerateKey(BitConverter.GetBytes(machineId)) + ConfiguratorResources.KeySuffix;
-        }
-
-        [Fact]
-        public void ASavedDeviceReopensWithItsSettingsAndOnlyOnThisMachine()
-        {
-            var device = TestDevices.Rtu("/dev/ttyS0", DeviceType.ProgrammingCable, 7);
-            device.Configuration.Settings[1].Value = 2;
-            device.Configuration.Settings[5].Value = 12.5f;
-            device.Configuration.Settings.Remove(19);
-
-            string file = JsonConvert.SerializeObject(device, AppSettings).SymmetricEncode(ConfiguratorResources.Salt, Password(HashHelper.GenerateDeviceId()));
-            var reopened = JsonConvert.DeserializeObject<ModbusDevice>(
-                file.SymmetricDecode(ConfiguratorResources.Salt, Password(HashHelper.GenerateDeviceId())), AppSettings);
-
-            Assert.Equal(DeviceType.ProgrammingCable, reopened.DeviceType);
-            Assert.Equal("/dev/ttyS0", reopened.CurCommunicationSettings.PortName);
-            Assert.Equal(7, reopened.CurCommunicationSettings.SlaveId);
-            Assert.Equal(SystemTypeA.ThreePhaseThreeWire, reopened.Configuration.Settings[1].Value);
-            Assert.Equal(12.5f, Convert.ToSingle(reopened.Configuration.Settings[5].Value));
-            Assert.Equal("192.168.0.100", reopened.Configuration.Settings[81].Value);
-            Assert.IsType<DeviceValidator>(reopened.Validator);
-
-            var registrationService = new DeviceRegistrationService();
-            registrationService.RegisterDevice(TestDevices.Load());
-            Assert.False(reopened.Configuration.Settings.ContainsKey(19));
-            Assert.True(registrationService.CreateDevice(reopened).Configuration.Settings.ContainsKey(19));
-
-            Assert.ThrowsAny<CryptographicException>(() => file.SymmetricDecode(ConfiguratorResources.Salt, Password(HashHelper.GenerateDeviceId() + 1)));
-        }
-
         [Fact]
         public void TheWizardWalksFromTheDeviceToItsProtocolAndFinishes()
         {

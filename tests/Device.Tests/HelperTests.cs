@@ -98,20 +98,33 @@ namespace Device.Tests
         [Fact]
         public void ChangeCultureSwitchesTheLanguageButKeepsTheFormats()
         {
+            // A failure on the thread is kept and reported after Join, so it fails the test.
+            Exception failure = null;
             var thread = new Thread(() =>
             {
-                Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
-                CultureChangeHelper.ChangeCulture("auto");
-                Assert.Equal("en-US", Thread.CurrentThread.CurrentUICulture.Name);
+                try
+                {
+                    Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
+                    CultureChangeHelper.ChangeCulture("auto");
+                    Assert.Equal("en-US", Thread.CurrentThread.CurrentUICulture.Name);
 
-                CultureChangeHelper.ChangeCulture("de");
-                Assert.Equal("de", Thread.CurrentThread.CurrentUICulture.Name);
-                Assert.Equal("de", DeviceStrings.Culture.Name);
-                Assert.Equal(".", Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
-                DeviceStrings.Culture = null;
+                    CultureChangeHelper.ChangeCulture("de");
+                    Assert.Equal("de", Thread.CurrentThread.CurrentUICulture.Name);
+                    Assert.Equal("de", DeviceStrings.Culture?.Name);
+                    Assert.Equal(".", Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+                finally
+                {
+                    DeviceStrings.Culture = null;
+                }
             });
             thread.Start();
             thread.Join();
+            Assert.Null(failure);
         }
 
         [Fact]

@@ -32,8 +32,8 @@ namespace Device.Base.Classes
                 {
                     return string.Concat(DeviceStrings.errorCouldNotConnectToDevice, connectionError);
                 }
-                // Device-specific communication settings take priority over the applied protocol
-                // settings for the slave id. The byte cast keeps only the low 8 bits.
+                // The new communication settings take priority over the current ones for the
+                // slave id. The byte cast keeps only the low 8 bits.
                 int slaveId = device.NewCommunicationSettings == null ? device.CurCommunicationSettings.SlaveId : device.NewCommunicationSettings.SlaveId;
                 // Settings with a negative Id have no register and are skipped.
                 // Password-protected communication settings are left out here because

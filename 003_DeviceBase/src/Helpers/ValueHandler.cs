@@ -19,7 +19,7 @@ namespace Device.Base.Helpers
 
             if (setting.EnumType != null)
             {
-                // When a setting has an enum array, its value must be boxed as int or an enum
+                // When a setting has an enum type, its value must be boxed as int or an enum
                 // convertible by an explicit unbox, or this cast throws.
                 preValue = (int) preValue;
             }

@@ -452,7 +452,7 @@ namespace Device.Base.ViewModels
             {
                 if (Device != null)
                 {
-                    // The progress handlers are hooked to background monitoring before the
+                    // The progress handlers are hooked to the settings reader before the
                     // progress view opens, so the first task name and percentage reach the view.
                     if (CommunicationSettingsAreValid == true && Device.SettingsReader != null)
                     {
@@ -679,7 +679,7 @@ namespace Device.Base.ViewModels
             {
                 if (Device != null)
                 {
-                    // Communication updates need both an open connection and a programming cable.
+                    // Communication updates need valid communication settings and a settings writer.
                     if (CommunicationSettingsAreValid == true && Device.SettingsWriter != null)
                     {
                         Device.SettingsWriter.TaskChanged += OnTaskChanged;
@@ -1007,26 +1007,26 @@ namespace Device.Base.ViewModels
             {
                 if (Device.DeviceType == DeviceType.TcpDevice)
                 {
-                        if (e.PropertyName == "IpAddress")
-                        {
-                            Device.Configuration.Settings[81].Value = Device.CurCommunicationSettings.IpAddress;
-                        }
-                        if (e.PropertyName == "Hostname")
-                        {
-                            Device.Configuration.Settings[89].Value = Device.CurCommunicationSettings.Hostname;
-                        }
-                        if (e.PropertyName == "Gateway")
-                        {
-                            Device.Configuration.Settings[83].Value = Device.CurCommunicationSettings.Gateway;
-                        }
-                        if (e.PropertyName == "Subnet")
-                        {
-                            Device.Configuration.Settings[85].Value = Device.CurCommunicationSettings.Subnet;
-                        }
-                        if (e.PropertyName == "PortNumber")
-                        {
-                            Device.Configuration.Settings[87].Value = Device.CurCommunicationSettings.PortNumber;
-                        }
+                    if (e.PropertyName == "IpAddress")
+                    {
+                        Device.Configuration.Settings[81].Value = Device.CurCommunicationSettings.IpAddress;
+                    }
+                    if (e.PropertyName == "Hostname")
+                    {
+                        Device.Configuration.Settings[89].Value = Device.CurCommunicationSettings.Hostname;
+                    }
+                    if (e.PropertyName == "Gateway")
+                    {
+                        Device.Configuration.Settings[83].Value = Device.CurCommunicationSettings.Gateway;
+                    }
+                    if (e.PropertyName == "Subnet")
+                    {
+                        Device.Configuration.Settings[85].Value = Device.CurCommunicationSettings.Subnet;
+                    }
+                    if (e.PropertyName == "PortNumber")
+                    {
+                        Device.Configuration.Settings[87].Value = Device.CurCommunicationSettings.PortNumber;
+                    }
                 }
             }
         }

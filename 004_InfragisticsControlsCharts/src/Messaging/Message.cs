@@ -14,15 +14,15 @@ namespace Infragistics.Controls.Charts.Messaging
     internal delegate void MessageHandlerEventHandler(Message m);
 
     /// <summary>
-    /// Which mouse button transition happened, up or down.
-    /// </summary>
-    /// <summary>
     /// A message passed between chart parts.
     /// </summary>
     internal class Message
     {
     }
 
+    /// <summary>
+    /// Which mouse button transition happened, up or down.
+    /// </summary>
     internal enum MouseButtonAction
     {
         Up,
