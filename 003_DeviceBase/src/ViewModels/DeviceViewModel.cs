@@ -567,22 +567,21 @@ namespace Device.Base.ViewModels
                                         // the rest continue.
                                         result = await UploadSettingsAsync(extraDevice, true);
 
+                                        BitmapImage icon;
                                         if (string.IsNullOrWhiteSpace(result))
                                         {
-                                            var icon = new BitmapImage(new Uri("pack://application:,,,/Device.Resources;component/Resources/Images/CheckPassIcon.png", UriKind.Absolute));
-                                            // Frozen, so the view can show an icon made on a worker thread.
-                                            icon.Freeze();
-                                            uploadItem.Icon = icon;
+                                            icon = new BitmapImage(new Uri("pack://application:,,,/Device.Resources;component/Resources/Images/CheckPassIcon.png", UriKind.Absolute));
                                         }
                                         else
                                         {
                                             uploadItem.Result = result;
 
-                                            var icon = new BitmapImage(new Uri("pack://application:,,,/Device.Resources;component/Resources/Images/CrossFailIcon.png", UriKind.Absolute));
-                                            // Frozen, so the view can show an icon made on a worker thread.
-                                            icon.Freeze();
-                                            uploadItem.Icon = icon;
+                                            icon = new BitmapImage(new Uri("pack://application:,,,/Device.Resources;component/Resources/Images/CrossFailIcon.png", UriKind.Absolute));
                                         }
+
+                                        // Frozen, so the view can show an icon made on a worker thread.
+                                        icon.Freeze();
+                                        uploadItem.Icon = icon;
                                     }
                                 }
                             }
