@@ -12,6 +12,8 @@ using Device.Resources;
 using Microsoft.Practices.Prism.Mvvm;
 using Unity;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
+using Device.Base.Classes;
 using Device.Resources.Classes;
 
 namespace Device.Configurator
@@ -54,6 +56,7 @@ namespace Device.Configurator
             JsonConvert.DefaultSettings = () => new JsonSerializerSettings
             {
                 TypeNameHandling = TypeNameHandling.Auto,
+                SerializationBinder = new DeviceTypesBinder(),
                 Formatting = Formatting.Indented,
                 ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
                 MissingMemberHandling = MissingMemberHandling.Ignore
@@ -75,7 +78,8 @@ namespace Device.Configurator
             {
                 var context = tb.DataContext;                
                 var expression = tb.GetBindingExpression(TextBox.TextProperty);
-                if(context != null && expression != null)
+                // A binding with no path, such as {Binding}, names no property to measure.
+                if(context != null && expression != null && expression.ParentBinding.Path != null)
                 {
                     System.Reflection.PropertyInfo prop;
 
@@ -112,6 +116,20 @@ namespace Device.Configurator
             if (t != null)
             {
                 t.SelectAll();
+            }
+        }
+        /// <summary>
+        /// Binds the type names of the device files only to the device library's own classes, so a
+        /// file cannot make any other .NET type be created.
+        /// </summary>
+        private sealed class DeviceTypesBinder : DefaultSerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = base.BindToType(assemblyName, typeName);
+                if (type.Assembly != typeof(ModbusDevice).Assembly || type.IsGenericType)
+                    throw new JsonSerializationException("A device file may name only the device library's classes: " + typeName);
+                return type;
             }
         }
     }

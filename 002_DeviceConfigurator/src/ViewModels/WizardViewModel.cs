@@ -31,7 +31,7 @@ namespace Device.Configurator.ViewModels
                 return;
 
             // Check if comma is the separator for convertion, if not then we have a . as separator.
-            var ci = Thread.CurrentThread.CurrentCulture.DateTimeFormat.DateSeparator;
+            var ci = Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator;
             if (ci == ",")
             {
                 _convSep1 = ".";
