@@ -28,7 +28,7 @@ namespace Device.Resources.Controls
             DependencyProperty.Register("Time", typeof(TimeSpan), typeof(TimePicker), new UIPropertyMetadata());
 
         /// <summary>
-        /// Values are checked when set. An hour outside 0 to 23 or a minute outside 0 to 59 makes
+        /// Values are checked when set. An hour outside 0 to 23 or a minute or second outside 0 to 59 makes
         /// SetValue throw ArgumentException rather than clamp the value.
         /// </summary>
         public static readonly DependencyProperty HourProperty =
@@ -132,8 +132,7 @@ namespace Device.Resources.Controls
         {
             int second = (int)value;
 
-            // A second of 60 passes this check, while the editor caps typed seconds at 59.
-            return second >= 0 && second <= 60;
+            return second >= 0 && second <= 59;
         }
 
         public override void OnApplyTemplate()

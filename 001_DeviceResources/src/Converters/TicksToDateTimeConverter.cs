@@ -18,9 +18,8 @@ namespace Device.Resources.Converters
         {
             var dt = new DateTime((long)value);
 
-            // The hh specifier is the 12-hour clock with no AM/PM marker, so 13:00 and 01:00
-            // display alike.
-            return(dt.ToString("dd.MM.yyyy hh:mm:ss"));
+            // HH is the 24-hour clock, so 13:00 and 01:00 display apart.
+            return(dt.ToString("dd.MM.yyyy HH:mm:ss"));
         }
 
         object IValueConverter.ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
