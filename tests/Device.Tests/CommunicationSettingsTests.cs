@@ -33,21 +33,29 @@ namespace Device.Tests
         }
 
         [Fact]
-        public void EqualityIgnoresCaseOfNamesButNotSerialSettings()
+        public void AnIndependentCloneEqualsWhateverDiffersOnlyInTheCaseOfNames()
         {
             var a = new CommunicationSettings { SlaveId = 2, Baudrate = 9600, Hostname = "Meter", Subnet = "255.0.0.0" };
+            var changes = 0;
+            a.PropertyChanged += (s, e) => changes++;
             var b = (CommunicationSettings)a.Clone();
             b.Hostname = "METER";
 
             Assert.True(a.Equals(b));
             Assert.Equal(a.GetHashCode(), b.GetHashCode());
+            Assert.Equal("Invalid IP-Address", b[nameof(CommunicationSettings.IpAddress)]);
+            Assert.Null(a.Error);
+            Assert.Equal(0, changes);
             b.Parity = Parity.Odd;
             Assert.False(a.Equals(b));
             Assert.False(a.Equals(null));
+
+            Assert.False(a.Equals(new CommunicationSettings { SlaveId = 2, Baudrate = 9600, Hostname = "Meter", Subnet = "255.0.0.0", PortName = "COM2" }));
+            Assert.False(a.Equals(new CommunicationSettings { SlaveId = 2, Baudrate = 9600, Hostname = "Meter", Subnet = "255.0.0.0", PortNumber = 502 }));
         }
 
         [Fact]
-        public void MacAddressComesFromTheArpTableAndIsLookedUpAgainForANewAddress()
+        public void MacAddressComesFromTheArpTableAndIsLookedUpAgainForANewAddressOrHostname()
         {
             string table = Path.GetTempFileName();
             File.WriteAllText(table, "IP address       HW type     Flags       HW address            Mask     Device\n" +
@@ -60,6 +68,12 @@ namespace Device.Tests
 
                 settings.IpAddress = "10.9.8.6";
                 Assert.Equal("00:00:00:00:00:00", settings.MacAddress);
+
+                // With no IP address the hostname is looked up, again when it changes.
+                var byName = new CommunicationSettings { Hostname = "10.9.8.7" };
+                Assert.Equal("0A:1B:2C:3D:4E:5F", byName.MacAddress);
+                byName.Hostname = "10.9.8.6";
+                Assert.Equal("00:00:00:00:00:00", byName.MacAddress);
             }
             finally
             {

@@ -40,6 +40,7 @@ namespace Device.Tests
 
             settings[3].Value = 0;
             settings[3].Value = "many";
+            settings[3].Value = null;
             settings[81].Value = "192.168.1.300";
             settings[85].Value = "255.255.255";
             settings[89].Value = "";

@@ -112,6 +112,12 @@ namespace Device.Tests
                     Assert.Equal("de", Thread.CurrentThread.CurrentUICulture.Name);
                     Assert.Equal("de", DeviceStrings.Culture?.Name);
                     Assert.Equal(".", Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+
+                    // Mono's event log in a folder it cannot make fails as Windows' does for an
+                    // unregistered source: an unknown culture still keeps the one in use.
+                    Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:/proc/none");
+                    CultureChangeHelper.ChangeCulture("xx");
+                    Assert.Equal("de", Thread.CurrentThread.CurrentUICulture.Name);
                 }
                 catch (Exception ex)
                 {
@@ -119,6 +125,7 @@ namespace Device.Tests
                 }
                 finally
                 {
+                    Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", null);
                     DeviceStrings.Culture = null;
                 }
             });

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Device.Base.Classes;
 using Device.Base.Types;
 using Device.Resources.Resources;
 using Meter;
@@ -38,6 +39,10 @@ namespace Device.Tests
                 Assert.Contains(tasks, t => t.StartsWith(DeviceStrings.progressReading));
                 Assert.Equal(100, progress.Last());
                 Assert.Equal(device.CurCommunicationSettings, device.NewCommunicationSettings);
+
+                // A device whose type was never assigned is answered, not failed with a null reference.
+                var untyped = new ModbusDevice { CurCommunicationSettings = device.CurCommunicationSettings, Configuration = device.Configuration };
+                Assert.Equal(DeviceStrings.errorDeviceIsNotTcp, untyped.ReadSettings());
             }
         }
 
@@ -208,6 +213,11 @@ namespace Device.Tests
 
                 Assert.Equal("", device.WriteCommunicationSettings());
                 Assert.Equal(new ushort[] { 0x0A01, 0x02FE }, meter.HoldingRegisters.Skip(82).Take(2));
+
+                // An update of the gateway alone becomes current too.
+                device.NewCommunicationSettings.Gateway = "10.1.2.1";
+                Assert.Equal("", device.WriteCommunicationSettings());
+                Assert.Equal("10.1.2.1", device.CurCommunicationSettings.Gateway);
 
                 device.Configuration.Settings[89].Value = "other";
                 Assert.Equal("", device.ReadSettings());

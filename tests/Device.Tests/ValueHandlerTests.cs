@@ -29,14 +29,16 @@ namespace Device.Tests
 
             var real = Setting(ModbusDataTypes.Double, order, -1234.5678);
             Assert.Equal(-1234.5678, ValueHandler.ProcessValue(ValueHandler.GetValue(real), real));
+
+            var word = Setting(ModbusDataTypes.Int16, order, -2);
+            Assert.Equal(-2, ValueHandler.ProcessValue(ValueHandler.GetValue(word), word));
         }
 
         [Fact]
-        public void SmallTypesIgnoreTheByteOrderAndWrongLengthsGiveZero()
+        public void ByteTypesIgnoreTheByteOrderAndWrongLengthsGiveZero()
         {
             Assert.Equal(-1, ValueHandler.ProcessValue(new ushort[] { 0x00FF }, Setting(ModbusDataTypes.Int8, ByteOrder.AB_CD)));
             Assert.Equal(255, ValueHandler.ProcessValue(new ushort[] { 0x01FF }, Setting(ModbusDataTypes.UInt8, ByteOrder.AB_CD)));
-            Assert.Equal(-2, ValueHandler.ProcessValue(new ushort[] { 0xFFFE }, Setting(ModbusDataTypes.Int16, ByteOrder.DC_BA)));
             Assert.Equal(0, ValueHandler.ProcessValue(new ushort[] { 1 }, Setting(ModbusDataTypes.Int32, ByteOrder.AB_CD)));
             Assert.Equal(true, ValueHandler.ProcessValue(new ushort[] { 1 }, Setting(ModbusDataTypes.Bit, ByteOrder.AB_CD)));
         }

@@ -88,9 +88,9 @@ namespace Device.Base.BaseClasses
             {
                 // Only a changed message is published, so setting the same text twice raises a
                 // single error event.
-                if (!SetProperty(ref _error, value)) return;
-                // Every new message, including null, is wrapped in an exception and published for
-                // a global error handler.
+                if (!SetProperty(ref _error, value) || _error == null) return;
+                // Every new message is wrapped in an exception and published for a global error
+                // handler; clearing it to null publishes nothing.
                 _ag.GetEvent<RaiseErrorException>().Publish(new Exception(_error));
             }
         }
@@ -157,11 +157,12 @@ namespace Device.Base.BaseClasses
             IsBusy = true;
             
             // The continuation runs whether the action succeeds or throws, so IsBusy is always
-            // cleared; an exception from the action is not observed here.
+            // cleared; an exception from the action is published for the global error handler.
             Task.Factory.StartNew(action)
                 .ContinueWith(s =>
                 {
                     IsBusy = false;
+                    if (s.IsFaulted) _ag.GetEvent<RaiseErrorException>().Publish(s.Exception.InnerException);
                 });
         }
     }

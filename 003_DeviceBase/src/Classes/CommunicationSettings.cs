@@ -41,7 +41,7 @@ namespace Device.Base.Classes
         /// <summary>
         /// Dictionary with errors - property and error text
         /// </summary>
-        protected readonly Dictionary<string, string> _errors;
+        protected Dictionary<string, string> _errors;
 
 
         public CommunicationSettings()
@@ -83,7 +83,13 @@ namespace Device.Base.Classes
         {
             get => _hostname;
 
-            set => SetProperty(ref _hostname, value);
+            set
+            {
+                // With no IP address the hardware address comes from the hostname, so a new
+                // hostname clears the cached one.
+                if (SetProperty(ref _hostname, value) && String.IsNullOrEmpty(IpAddress))
+                    MacAddress = "";
+            }
         }
 
         /// <summary>
@@ -255,8 +261,12 @@ namespace Device.Base.Classes
         /// </summary>
         public object Clone()
         {
-            // Shallow copy; the error dictionary is shared between the original and the clone.
-            return MemberwiseClone();
+            // The clone has errors and listeners of its own, so validating or changing it leaves
+            // the original alone.
+            var clone = (CommunicationSettings)MemberwiseClone();
+            clone._errors = new Dictionary<string, string>(_errors);
+            clone.PropertyChanged = null;
+            return clone;
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
@@ -279,9 +289,11 @@ namespace Device.Base.Classes
         {
             if (ReferenceEquals(null, other)) return false;
             if (ReferenceEquals(this, other)) return true;
-            // Compares the serial fields plus IP address, hostname and subnet; the text fields
-            // ignore case.
+            // Compares the serial fields plus IP address, hostname, subnet, gateway and TCP port;
+            // the text fields ignore case.
             return _slaveId == other._slaveId && _baudrate == other._baudrate && _parity == other._parity && _dataBits == other._dataBits && _stopBits == other._stopBits &&
+                string.Equals(_portName, other._portName, StringComparison.OrdinalIgnoreCase) && _portNumber == other._portNumber &&
+                string.Equals(_gateway, other._gateway, StringComparison.OrdinalIgnoreCase) &&
                 string.Equals(_ipaddress, other._ipaddress, StringComparison.OrdinalIgnoreCase) &&
                 string.Equals(_hostname, other._hostname, StringComparison.OrdinalIgnoreCase) &&
                 string.Equals(_subnet, other._subnet, StringComparison.OrdinalIgnoreCase);

@@ -19,8 +19,8 @@ namespace Device.Base.Classes
         private DeviceType _deviceType;
         private bool _modbusTcpSelected;
         private bool _modbusRtuSelected;
-        private ISettingsReader _settingsReader;
-        private ISettingsWriter _settingsWriter;
+        private ISettingsReader _settingsReader = new ModbusTcpSettingsReader();
+        private ISettingsWriter _settingsWriter = new ModbusTcpSettingsWriter();
         
         private bool _passwordProtected;
         private bool _newPasswordProtected;
@@ -42,8 +42,8 @@ namespace Device.Base.Classes
 		
         /// <summary>
         /// Setting a different value swaps the reader and writer pair; assigning the same value
-        /// keeps the existing pair, so a device whose type was never assigned has none and its read
-        /// and write calls fail.
+        /// keeps the existing pair. A device whose type was never assigned has the TCP pair, as
+        /// every type but RTU and the programming cable.
         /// </summary>
         public DeviceType DeviceType
         {

@@ -104,6 +104,8 @@ namespace Device.Base.Classes
             // consecutive registers of one type. The request length is the sum of their word
             // counts, so settings of 2 and 1 words read 3 registers.
             var data = ReadSetting(slaveId, settings[0].Value.Id, settings[0].Value.RegisterType, mergedWordsLength);
+            // Coils and discrete inputs are not read: the values stay as they are.
+            if (data == null) return;
             var ws = 0;
             foreach (var setting in settings)
             {

@@ -191,8 +191,11 @@ namespace Device.Base.Classes
                     if (char.TryParse(value.ToString(), out charValue))
                         return true;
                     break;
-                // Int8 and UInt8 are checked against 16-bit ranges, so 200 passes as Int8 here.
                 case ModbusDataTypes.Int8:
+                    sbyte sbyteValue;
+                    if (sbyte.TryParse(value.ToString(), out sbyteValue))
+                        return true;
+                    break;
                 case ModbusDataTypes.Int16:
                     short shortValue;
                     if (short.TryParse(value.ToString(), out shortValue))
@@ -210,6 +213,10 @@ namespace Device.Base.Classes
                         return true;
                     break;
                 case ModbusDataTypes.UInt8:
+                    byte byteValue;
+                    if (byte.TryParse(value.ToString(), out byteValue))
+                        return true;
+                    break;
                 case ModbusDataTypes.UInt16:
                     ushort uShortValue;
                     if (ushort.TryParse(value.ToString(), out uShortValue))
@@ -277,7 +284,7 @@ namespace Device.Base.Classes
                 case ModbusDataTypes.Float:
                 case ModbusDataTypes.Double:
                     double temp;
-                    if ((double.TryParse(value.ToString(), out temp)) && (temp >= MinValue) && (temp <= MaxValue))
+                    if ((double.TryParse(value?.ToString(), out temp)) && (temp >= MinValue) && (temp <= MaxValue))
                         return true;
                     break;
             }

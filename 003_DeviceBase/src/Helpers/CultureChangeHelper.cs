@@ -1,4 +1,5 @@
 using Device.Resources.Resources;
+using System;
 using System.Diagnostics;
 using System.Globalization;
 using System.Threading;
@@ -47,9 +48,15 @@ namespace Device.Base.Helpers
                     Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = new CultureInfo("sk");
                     break;
                 default:
-                    // Writing to the Windows event log can throw if the source is not registered
-                    // or rights are lacking.
-                    EventLog.WriteEntry("Culture to switch unknown.", "Language selected could not be identified as a culture. Use default.", EventLogEntryType.Warning, 100);
+                    // Writing to the Windows event log throws if the source is not registered or
+                    // rights are lacking; then the warning is dropped and the default stays.
+                    try
+                    {
+                        EventLog.WriteEntry("Culture to switch unknown.", "Language selected could not be identified as a culture. Use default.", EventLogEntryType.Warning, 100);
+                    }
+                    catch (Exception)
+                    {
+                    }
                     flag = false;
                     break;
             }

@@ -79,7 +79,7 @@ namespace Device.Base.Helpers
                 }
                 case ModbusDataTypes.Int16:
                     return inputs.Length == 1
-                        ? BitConverter.ToInt16(GetByteArray(inputs, ByteOrder.AB_CD), 0)
+                        ? BitConverter.ToInt16(GetByteArray(inputs, setting.ByteOrder), 0)
                         : 0;
                 case ModbusDataTypes.Int32:
                     return inputs.Length == 2 ? BitConverter.ToInt32(GetByteArray(inputs, setting.ByteOrder), 0): 0;
@@ -91,7 +91,7 @@ namespace Device.Base.Helpers
                     return (int) nonnegativeuint;
                 }
                 case ModbusDataTypes.UInt16:
-                    return inputs.Length == 1 ? BitConverter.ToUInt16(GetByteArray(inputs, ByteOrder.AB_CD), 0): 0;
+                    return inputs.Length == 1 ? BitConverter.ToUInt16(GetByteArray(inputs, setting.ByteOrder), 0): 0;
                 case ModbusDataTypes.UInt32:
                     return inputs.Length == 2 ? BitConverter.ToUInt32(GetByteArray(inputs, setting.ByteOrder), 0): 0;
                 case ModbusDataTypes.Float:

@@ -146,6 +146,9 @@ namespace Device.Base.ViewModels
             get { return _device; }
             set
             {
+                // The same device again keeps its handlers.
+                if (Equals(_device, value)) return;
+
                 if (_device != null)
                 {
                     _device.CurCommunicationSettings.PropertyChanged -= CommunicationSettingChanged;
@@ -195,7 +198,7 @@ namespace Device.Base.ViewModels
 
                 // Only RTU, TCP and programming cable types can pass; any other device type always
                 // yields false.
-                if (Device.DeviceType == DeviceType.RtuDevice)
+                if (Device?.DeviceType == DeviceType.RtuDevice)
                 {
                     if (!string.IsNullOrWhiteSpace(settings.PortName)
                         && settings.Baudrate > 0
@@ -204,7 +207,7 @@ namespace Device.Base.ViewModels
                         return true;
                     }
                 }
-                else if (Device.DeviceType == DeviceType.TcpDevice)
+                else if (Device?.DeviceType == DeviceType.TcpDevice)
                 {
                     // TCP needs either a host name or an address, plus a positive port and unit
                     // id.
@@ -216,7 +219,7 @@ namespace Device.Base.ViewModels
                         return true;
                     }
                 }
-                else if (Device.DeviceType == DeviceType.ProgrammingCable)
+                else if (Device?.DeviceType == DeviceType.ProgrammingCable)
                 {
                     // A programming cable needs only a port name; baud rate and unit id are not
                     // checked.
@@ -478,9 +481,6 @@ namespace Device.Base.ViewModels
                         // Validation runs once here, after all values have arrived.
                         Device.Validator.Validate(Device);
 
-                        Device.SettingsReader.TaskChanged -= OnTaskChanged;
-                        Device.SettingsReader.ProgressChanged -= OnProgressChanged;
-
                         _loading = false;
 
                         OnHideProgressView(EventArgs.Empty);
@@ -513,8 +513,14 @@ namespace Device.Base.ViewModels
             }
             finally
             {
-                // The finally block closes the progress view on every path, including errors and
-                // early returns.
+                // The finally block ends the loading state, detaches the progress handlers and
+                // closes the progress view on every path, including errors and early returns.
+                _loading = false;
+                if (Device?.SettingsReader != null)
+                {
+                    Device.SettingsReader.TaskChanged -= OnTaskChanged;
+                    Device.SettingsReader.ProgressChanged -= OnProgressChanged;
+                }
                 OnHideProgressView(EventArgs.Empty);
             }
         }
@@ -605,6 +611,8 @@ namespace Device.Base.ViewModels
 
         private void AddUploadItem()
         {
+            if (Device == null) return;
+
             // show message
             ShowInputBoxEvent showInputBoxEvent = _ag.GetEvent<ShowInputBoxEvent>();
 
@@ -696,9 +704,6 @@ namespace Device.Base.ViewModels
                             return;
                         }
 
-                        Device.SettingsWriter.TaskChanged -= OnTaskChanged;
-                        Device.SettingsWriter.ProgressChanged -= OnProgressChanged;
-
                         OnHideProgressView(EventArgs.Empty);
 
                         ProgressTask = "";
@@ -716,6 +721,12 @@ namespace Device.Base.ViewModels
             }
             finally
             {
+                // The progress handlers are detached on every path, errors and early returns too.
+                if (Device?.SettingsWriter != null)
+                {
+                    Device.SettingsWriter.TaskChanged -= OnTaskChanged;
+                    Device.SettingsWriter.ProgressChanged -= OnProgressChanged;
+                }
                 OnHideProgressView(EventArgs.Empty);
             }
         }
@@ -795,15 +806,21 @@ namespace Device.Base.ViewModels
                 result = await Task.Run(() => device.WriteSettings(isExtraDevice));
 
                 Thread.Sleep(10);
-
-                device.SettingsWriter.TaskChanged -= OnTaskChanged;
-                device.SettingsWriter.ProgressChanged -= OnProgressChanged;
             }
             catch (Exception error)
             {
                 // Exceptions are turned into the returned message, so callers treat a thrown error
                 // and a reported error alike.
                 return error.Message;
+            }
+            finally
+            {
+                // The progress handlers are detached whether the write returns or throws.
+                if (device?.SettingsWriter != null)
+                {
+                    device.SettingsWriter.TaskChanged -= OnTaskChanged;
+                    device.SettingsWriter.ProgressChanged -= OnProgressChanged;
+                }
             }
 
             return result;
@@ -813,10 +830,10 @@ namespace Device.Base.ViewModels
         {
             try
             {
-                IsBusy = true;
-
                 if (Device != null && Device.SettingsWriter != null)
                 {
+                    IsBusy = true;
+
                     // IsBusy is cleared in the continuation, once the password task has
                     // finished, not when this method returns.
                     Task.Factory.StartNew(UpdateDevicePassword).ContinueWith((x) => { IsBusy = false; });
@@ -830,6 +847,7 @@ namespace Device.Base.ViewModels
 
         private void FactoryReset()
         {
+            if (Device == null) return;
             // A register id of 0 means this device type has no such command, so the user is told
             // instead of writing.
             if (Device.FactoryResetRegister == 0)
@@ -843,6 +861,7 @@ namespace Device.Base.ViewModels
 
         private void ResetDemand()
         {
+            if (Device == null) return;
             if (Device.ResetDemandRegister == 0)
             {
                 _ag.BasicNotificationMessage(DeviceStrings.labelError, DeviceStrings.messageCommandNotSupported);
@@ -854,6 +873,7 @@ namespace Device.Base.ViewModels
 
         private void MinReset()
         {
+            if (Device == null) return;
             if (Device.MinResetRegister == 0)
             {
                 _ag.BasicNotificationMessage(DeviceStrings.labelError, DeviceStrings.messageCommandNotSupported);
@@ -865,6 +885,7 @@ namespace Device.Base.ViewModels
 
         private void MaxReset()
         {
+            if (Device == null) return;
             if (Device.MaxResetRegister == 0)
             {
                 _ag.BasicNotificationMessage(DeviceStrings.labelError, DeviceStrings.messageCommandNotSupported);
@@ -876,6 +897,7 @@ namespace Device.Base.ViewModels
 
         private void ResetParameter()
         {
+            if (Device == null) return;
             if (Device.ResetParameterRegister == 0)
             {
                 _ag.BasicNotificationMessage(DeviceStrings.labelError, DeviceStrings.messageCommandNotSupported);
@@ -887,6 +909,7 @@ namespace Device.Base.ViewModels
 
         private void EnergyDigitReset()
         {
+            if (Device == null) return;
             if (Device.EnergyDigitResetRegister == 0)
             {
                 _ag.BasicNotificationMessage(DeviceStrings.labelError, DeviceStrings.messageCommandNotSupported);
@@ -899,6 +922,7 @@ namespace Device.Base.ViewModels
 
         private void ResetRunHours()
         {
+            if (Device == null) return;
             if (Device.ResetRunHoursRegister == 0)
             {
                 _ag.BasicNotificationMessage(DeviceStrings.labelError, DeviceStrings.messageCommandNotSupported);
@@ -933,7 +957,12 @@ namespace Device.Base.ViewModels
                     {
                         MessageSender.SendErrorMessage(_ag, DeviceStrings.labelError, result);
                     }
-                }).ContinueWith((x) => { IsBusy = false; });
+                }).ContinueWith((x) =>
+                {
+                    IsBusy = false;
+                    // A failure of the write itself, such as a register the device lacks, is shown too.
+                    if (x.IsFaulted) _ag.DisplayOperationResult(DeviceStrings.labelError, x.Exception.InnerException);
+                });
             }
             catch (Exception error)
             {
