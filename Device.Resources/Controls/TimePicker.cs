@@ -210,12 +210,12 @@ namespace Device.Resources.Controls
         private void RepeatButton_Click(object sender, RoutedEventArgs e)
         {
             DependencyProperty changeProperty = null;
-            int col = 59;
+            int limit = 59;
             // This assumes all three editors were found in the template.
             if (_hourEditor.IsFocused)
             {
                 changeProperty = HourProperty;
-                col = 23;
+                limit = 23;
             }
             if (_minuteEditor.IsFocused)
             {
@@ -241,7 +241,7 @@ namespace Device.Resources.Controls
 
             // Values do not wrap. A step that would leave 0 to the limit is dropped, so 23 does
             // not go on to 0.
-            if (val < 0 || val > col) return;
+            if (val < 0 || val > limit) return;
 
             SetValue(changeProperty, val);
             Time = new TimeSpan(0, Hour, Minute, Second);

@@ -106,10 +106,10 @@ namespace Device.Resources.Controls
         /// </summary>
         protected override void OnActiveNodeChanged(ActiveNodeChangedEventArgs args)
         {
-            if (ActiveNode as XamDataTreeNode != null)
+            if (ActiveNode != null)
             {
-                if (SelectedNode != ActiveNode as XamDataTreeNode)
-                    SelectedNode = ActiveNode as XamDataTreeNode;
+                if (SelectedNode != ActiveNode)
+                    SelectedNode = ActiveNode;
             }
             
             base.OnActiveNodeChanged(args);

@@ -24,11 +24,7 @@ namespace Device.Resources.Converters
 
         object IValueConverter.ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            var str =(DateTime)value;
-
-            var dt = str.Ticks;
-
-            return (dt);
+            return ((DateTime)value).Ticks;
         }
 
         #endregion
