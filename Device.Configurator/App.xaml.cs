@@ -42,7 +42,7 @@ namespace Device.Configurator
             if (!Directory.Exists(targetDir))
             {
                 // C:/ProgramData/PrineRia/
-                var info = Directory.CreateDirectory(targetDir);
+                Directory.CreateDirectory(targetDir);
             }
             // the following code is needed to control the language of datepicker controls
             FrameworkElement.LanguageProperty.OverrideMetadata(typeof(FrameworkElement), new FrameworkPropertyMetadata(XmlLanguage.GetLanguage(CultureInfo.CurrentCulture.IetfLanguageTag)));
@@ -103,7 +103,7 @@ namespace Device.Configurator
 
                         if (length != null)
                         {
-                            tb.MaxLength = (int)length.MaximumLength;
+                            tb.MaxLength = length.MaximumLength;
                         }    
                     }                    
 

@@ -43,9 +43,9 @@ namespace Device.Configurator
 
             this.Title = vm.ShellTitle;
             
-            SubscriptionToken token = ag.GetEvent<ConfirmationRequestEvent>().Subscribe(ShowConfirmationDialog);
+            ag.GetEvent<ConfirmationRequestEvent>().Subscribe(ShowConfirmationDialog);
 
-            ag.GetEvent<RaiseSuccessEvent>().Subscribe(CreatSuccessMessage);
+            ag.GetEvent<RaiseSuccessEvent>().Subscribe(CreateSuccessMessage);
 
             ag.GetEvent<RaiseNotifyEvent>().Subscribe(RaiseNotifyMessage);
 
@@ -126,7 +126,7 @@ namespace Device.Configurator
         /// <param name="error"></param>
         private void RaiseErrorMessage(ErrorMessage error)
         {
-            var op = Dispatcher.BeginInvoke(new RaiseErrorMessageDelegate(CreateErrorMessage), new object[] { error });
+            Dispatcher.BeginInvoke(new RaiseErrorMessageDelegate(CreateErrorMessage), new object[] { error });
         }
         /// <summary>
         /// Raise an error exception to the deviceMessageWindow with the exception.
@@ -134,13 +134,13 @@ namespace Device.Configurator
         /// <param name="exception"></param>
         private void RaiseErrorException(Exception exception)
         {
-            var op = Dispatcher.BeginInvoke(new RaiseExceptionDelegate(CreateErrorException), new object[] { exception });
+            Dispatcher.BeginInvoke(new RaiseExceptionDelegate(CreateErrorException), new object[] { exception });
         }
         /// <summary>
         /// Create a Success Message for the Device Message Window.
         /// </summary>
         /// <param name="message"></param>
-        private void CreatSuccessMessage(SuccessMessage message)
+        private void CreateSuccessMessage(SuccessMessage message)
         {
             dialogWindow.DialogType = DialogType.Success;
             dialogWindow.Title = message.Title;

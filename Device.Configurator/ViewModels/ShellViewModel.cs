@@ -159,10 +159,10 @@ namespace Device.Configurator.ViewModels
 
         void New()
         {
-            // register is set first, and the wizard result comes back through the message's
-            // callback. New_Callback calls register(false) in its finally block, so each wizard
+            // SetBusy is called first, and the wizard result comes back through the message's
+            // callback. New_Callback calls SetBusy(false) in its finally block, so each wizard
             // shown here is paired with that cleanup.
-            register(true);
+            SetBusy(true);
             _ag.GetEvent<ShowDeviceWizardEvent>().Publish(new ShowDeviceWizardMessage(New_Callback));
         }
 
@@ -175,7 +175,7 @@ namespace Device.Configurator.ViewModels
             try
             {
                 // A null device means the wizard closed without producing one. The method returns,
-                // but finally still runs register(false).
+                // but finally still runs SetBusy(false).
                 if (dev == null) return;
 
                 // A copy is loaded so later edits don't change the object the wizard handed back.
@@ -200,7 +200,7 @@ namespace Device.Configurator.ViewModels
             }
             finally
             {
-                register(false);
+                SetBusy(false);
             }
         }
 
@@ -224,20 +224,19 @@ namespace Device.Configurator.ViewModels
         {
             try
             {
-                register(true);
+                SetBusy(true);
                 if (!filename.IsNullOrWhiteSpace())
                 {
                     // File reading and decoding run on a worker thread, so the UI stays
                     // responsive. The menu rebuild and navigation after the await continue on the
                     // UI thread.
-                    var errMsg = await Task.Factory.StartNew(() => LoadDevice(filename));
-                    // LoadDevice returns the view name, not an error text, despite the variable
-                    // name. Null means nothing was loaded, so there is no menu rebuild and no
-                    // navigation.
-                    if (!errMsg.IsNullOrWhiteSpace())
+                    var viewName = await Task.Factory.StartNew(() => LoadDevice(filename));
+                    // LoadDevice returns the view name of the loaded device. Null means nothing
+                    // was loaded, so there is no menu rebuild and no navigation.
+                    if (!viewName.IsNullOrWhiteSpace())
                     {
                         this.BuildXamMenu();
-                        _rg.RequestNavigate(StringConst.MAINREGION, errMsg);
+                        _rg.RequestNavigate(StringConst.MAINREGION, viewName);
                     }
                 }
             }
@@ -247,7 +246,7 @@ namespace Device.Configurator.ViewModels
             }
             finally
             {
-                register(false);
+                SetBusy(false);
             }
         }
 
@@ -274,14 +273,9 @@ namespace Device.Configurator.ViewModels
                 foreach (var pair in device.Configuration.Settings)
                 {
                     if (dev.Configuration.Settings.ContainsKey(pair.Key)) continue;
-                    {
-                        var value = pair.Value;
-                        // Each Setting is a new object, so the file's device never shares setting
-                        // instances with the template device.
-                        var newSetting = (Setting)value.Clone();
-
-                        dev.Configuration.Settings.Add(pair.Key, newSetting);
-                    }
+                    // Each Setting is a new object, so the file's device never shares setting
+                    // instances with the template device.
+                    dev.Configuration.Settings.Add(pair.Key, (Setting)pair.Value.Clone());
                 }
             }
             else _ag.BasicNotificationMessage(DeviceStrings.labelError, Resources.FileLoadError);
@@ -299,7 +293,7 @@ namespace Device.Configurator.ViewModels
         /// </summary>
         static string MachineKey()
         {
-            return Resources.KeyPrefix + HashHelper.GenerateKey(BitConverter.GetBytes(HashHelper.GenerateDeviceId())).ToString() + Resources.KeySuffix;
+            return Resources.KeyPrefix + HashHelper.GenerateKey(BitConverter.GetBytes(HashHelper.GenerateDeviceId())) + Resources.KeySuffix;
         }
 
         void Save()
@@ -347,7 +341,7 @@ namespace Device.Configurator.ViewModels
                 if (_deviceViewModel == null) return;
                 // The transfer runs on the thread pool and the task isn't awaited. Exceptions
                 // thrown inside it never reach this catch, which only covers scheduling.
-                var task = Task.Run(() => _deviceViewModel.DownloadCommand.Execute());
+                Task.Run(() => _deviceViewModel.DownloadCommand.Execute());
             }
             catch (Exception ex)
             {
@@ -382,7 +376,7 @@ namespace Device.Configurator.ViewModels
         /// Marks the view model busy or idle and lets the menu commands check again whether they
         /// can run.
         /// </summary>
-        void register(bool isBusy)
+        void SetBusy(bool isBusy)
         {
             IsBusy = isBusy;
             RaiseCanExecuteChanged();

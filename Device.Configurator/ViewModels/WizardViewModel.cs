@@ -31,8 +31,8 @@ namespace Device.Configurator.ViewModels
                 return;
 
             // Check if comma is the separator for convertion, if not then we have a . as separator.
-            var ci = Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator;
-            if (ci == ",")
+            var decimalSeparator = Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+            if (decimalSeparator == ",")
             {
                 _convSep1 = ".";
                 _convSep2 = ",";
@@ -59,7 +59,7 @@ namespace Device.Configurator.ViewModels
             get { return _deviceList; }
             set
             {
-                bool flag = SetProperty(ref _deviceList, value);
+                SetProperty(ref _deviceList, value);
             }
         }
         /// <summary>
@@ -95,7 +95,7 @@ namespace Device.Configurator.ViewModels
             get { return _step21Visible; }
             set
             {
-                bool flag = SetProperty(ref _step21Visible, value);
+                SetProperty(ref _step21Visible, value);
             }
         }
         /// <summary>
@@ -177,9 +177,9 @@ namespace Device.Configurator.ViewModels
         /// </summary>
         public void LoadDevices()
         {
-            var devSevice = this._uc.Resolve<IDeviceRegistrationService>();
+            var registrationService = this._uc.Resolve<IDeviceRegistrationService>();
 
-            var list = devSevice.GetRegisteredDevices();
+            var list = registrationService.GetRegisteredDevices();
 
             // have to sort the list before display it.
             DeviceList = list.OrderBy(d => d.Model).ThenBy(d => d.Brand).ToList();
@@ -258,20 +258,20 @@ namespace Device.Configurator.ViewModels
         /// <param name="step"></param>
         private void Finish(String step)
         {
-            Boolean flag = false;                      
+            Boolean isValid = false;                      
             switch (step)
             {
                 case "1":                                        
-                    flag = ValidateStep1();
+                    isValid = ValidateStep1();
                     break;
                 case "2.1":
-                    flag = ValidateStep21();
+                    isValid = ValidateStep21();
                     break;
                 default:
                     break;
             }
             // Save the device if all inputs are correct.
-            if (flag)
+            if (isValid)
             {
                 // Close Wizard Window.
                 this._ag.GetEvent<CloseAddSourceWizard>().Publish(null);

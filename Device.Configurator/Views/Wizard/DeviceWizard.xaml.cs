@@ -34,7 +34,7 @@ namespace Device.Configurator.Views.Wizard
             InitializeComponent();
             // The wizard closes when CloseAddSourceWizard is published. Finish unsubscribes, so a
             // later wizard isn't closed by the same event.
-            var token = ag.GetEvent<CloseAddSourceWizard>().Subscribe(Finish);
+            ag.GetEvent<CloseAddSourceWizard>().Subscribe(Finish);
         }
 
         /// <summary>
