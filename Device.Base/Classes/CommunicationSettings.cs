@@ -248,11 +248,11 @@ namespace Device.Base.Classes
 
             // Uses the length SendARP reports, which may be shorter than the buffer; six bytes
             // give "0A:1B:2C:3D:4E:5F".
-            var sb = new string[macLen];
-            for (var idx = 0; idx < (long)macLen; idx++) {
-                sb[idx] = mac[idx].ToString("x2");
+            var hexBytes = new string[macLen];
+            for (var idx = 0; idx < macLen; idx++) {
+                hexBytes[idx] = mac[idx].ToString("x2");
             }
-            return String.Join(":", sb).ToUpper();
+            return String.Join(":", hexBytes).ToUpper();
         }
 
 
@@ -341,7 +341,7 @@ namespace Device.Base.Classes
 
                 if (_errors.ContainsKey(columnName))
                 {
-                    var removed = _errors.Remove(columnName);
+                    _errors.Remove(columnName);
                 }
 
                 switch (columnName)
@@ -351,10 +351,7 @@ namespace Device.Base.Classes
                         {
                             // Each octet must be 0 to 255 written in up to three digits; a blank
                             // value counts as invalid.
-                            const string octetValue = @"(\d{1,2}|(0|1)\" + @"d{2}|2[0-4]\d|25[0-5])";
-                            var patternIpAddress =
-                                $@"^{octetValue}\.{octetValue}\.{octetValue}\.{octetValue}$";
-                            var regexIpAddress = new Regex(patternIpAddress);
+                            var regexIpAddress = new Regex(ValidationConstants.IpAddressFormat);
                             var match = regexIpAddress.Match(IpAddress);
                             if (!match.Success)
                             {
@@ -369,10 +366,7 @@ namespace Device.Base.Classes
                     case nameof(Subnet):
                         if (!string.IsNullOrEmpty(Subnet))
                         {
-                            const string octetValue = @"(\d{1,2}|(0|1)\" + @"d{2}|2[0-4]\d|25[0-5])";
-                            var patternSubnet =
-                                $@"^{octetValue}\.{octetValue}\.{octetValue}\.{octetValue}$";
-                            var regexSubnet = new Regex(patternSubnet);
+                            var regexSubnet = new Regex(ValidationConstants.SubnetMaskFormat);
                             var match = regexSubnet.Match(Subnet);
                             if (!match.Success)
                             {
@@ -387,10 +381,7 @@ namespace Device.Base.Classes
                     case nameof(Gateway):
                         if (!String.IsNullOrEmpty(Gateway))
                         {
-                            const string octetValue = @"(\d{1,2}|(0|1)\" + @"d{2}|2[0-4]\d|25[0-5])";
-                            var patternGateway =
-                                $@"^{octetValue}\.{octetValue}\.{octetValue}\.{octetValue}$";
-                            var regexGateway = new Regex(patternGateway);
+                            var regexGateway = new Regex(ValidationConstants.IpAddressFormat);
                             var match = regexGateway.Match(Gateway);
                             if (!match.Success)
                             {
@@ -432,9 +423,9 @@ namespace Device.Base.Classes
                 {
                     var sb = new System.Text.StringBuilder();
 
-                    foreach (var errors in _errors.Keys)
+                    foreach (var propertyName in _errors.Keys)
                     {
-                        sb = sb.Append(_errors[errors]);
+                        sb.Append(_errors[propertyName]);
                     }
                     return sb.ToString();
                 }

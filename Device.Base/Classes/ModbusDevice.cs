@@ -313,12 +313,12 @@ namespace Device.Base.Classes
             copy.Configuration.Settings = new ObservableDictionary<int, Setting>();
             foreach (var kvp in Configuration.Settings)
             {
-                Setting origSetting = kvp.Value.Clone() as Setting;
+                Setting clonedSetting = kvp.Value.Clone() as Setting;
                 // Settings whose clone is not a Setting are dropped silently instead of failing
                 // the copy.
-                if (origSetting != null)
+                if (clonedSetting != null)
                 {
-                    copy.Configuration.Settings.Add(kvp.Key, origSetting);
+                    copy.Configuration.Settings.Add(kvp.Key, clonedSetting);
                 }
             }
             return copy;

@@ -62,10 +62,10 @@ namespace Device.Base.Classes
                     return DeviceStrings.errorDeviceIsNotRtu;
                 }
 
-                string connectionErrorMesssage;
-                if (!InitializeConnection(device, out connectionErrorMesssage))
+                string connectionErrorMessage;
+                if (!InitializeConnection(device, out connectionErrorMessage))
                 {
-                    return DeviceStrings.errorCouldNotConnectToDevice + connectionErrorMesssage;
+                    return DeviceStrings.errorCouldNotConnectToDevice + connectionErrorMessage;
                 }
 
                 // The new communication settings take priority over the current ones. The id is
@@ -157,7 +157,7 @@ namespace Device.Base.Classes
                 }
                 else
                 {
-                    _port = new SerialPort(comSettings.PortName, (int) comSettings.Baudrate, comSettings.Parity, comSettings.DataBits, comSettings.StopBits) { ReadTimeout = 1000, WriteTimeout = 1000 };
+                    _port = new SerialPort(comSettings.PortName, comSettings.Baudrate, comSettings.Parity, comSettings.DataBits, comSettings.StopBits) { ReadTimeout = 1000, WriteTimeout = 1000 };
                 }
                 _port.Open();
                 _master = ModbusSerialMaster.CreateRtu(_port);

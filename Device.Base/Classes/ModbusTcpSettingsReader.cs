@@ -38,8 +38,7 @@ namespace Device.Base.Classes
                 // Settings with a negative Id have no register and are skipped.
                 // Password-protected communication settings are left out here because
                 // ReadCommunicationSettings reads them afterwards as one block.
-                var rb = device.Configuration.Settings.Where(k => k.Value.Id >= 0 && k.Value.IsCommunicationSetting && !k.Value.IsPasswordProtected);
-                var settings = rb.ToList();
+                var settings = device.Configuration.Settings.Where(k => k.Value.Id >= 0 && k.Value.IsCommunicationSetting && !k.Value.IsPasswordProtected).ToList();
                 if (!settings.Any())
                 {
                     return DeviceStrings.errorNoSettingsToRead;
@@ -47,7 +46,7 @@ namespace Device.Base.Classes
                 int i = 1;
                 // Progress per setting: with 3 settings each one adds 33.33%, and the cast
                 // truncates, giving 33, 66, 100.
-                double pr = 100.0 / settings.Count();
+                double progressStep = 100.0 / settings.Count;
                 foreach (var setting in settings)
                 {
                     OnTaskChanged(new PropertyChangedEventArgs(string.Concat(DeviceStrings.progressReading, LocalizationHelper.Get(setting.Value.Name))));
@@ -58,7 +57,7 @@ namespace Device.Base.Classes
                         // A value just read from the device is not a change to write back.
                         setting.Value.IsDirty = false;
                     }
-                    OnProgressChanged(new ProgressChangedEventArgs((int)(i * pr), null));
+                    OnProgressChanged(new ProgressChangedEventArgs((int)(i * progressStep), null));
                     ++i;
                 }
                 OnTaskChanged(new PropertyChangedEventArgs(System.String.Format("{0}{1}", DeviceStrings.progressReading, DeviceStrings.SettingsGroupCommunication)));
@@ -92,8 +91,7 @@ namespace Device.Base.Classes
                                 device.NewCommunicationSettings.SlaveId :
                                 device.CurCommunicationSettings.SlaveId;
 
-            var rb = device.Configuration.Settings.Where(k => k.Value.Id >= 0 && k.Value.IsCommunicationSetting && k.Value.IsPasswordProtected);
-            var settings = rb.ToList();
+            var settings = device.Configuration.Settings.Where(k => k.Value.Id >= 0 && k.Value.IsCommunicationSetting && k.Value.IsPasswordProtected).ToList();
             if (!settings.Any())
             {
                 return;
@@ -106,20 +104,20 @@ namespace Device.Base.Classes
             var data = ReadSetting(slaveId, settings[0].Value.Id, settings[0].Value.RegisterType, mergedWordsLength);
             // Coils and discrete inputs are not read: the values stay as they are.
             if (data == null) return;
-            var ws = 0;
+            var wordOffset = 0;
             foreach (var setting in settings)
             {
                 ushort[] tempData = new ushort[setting.Value.NumberOfWords];
-                // ws is the running word offset into the block. With words 2 and 1, the first
-                // setting takes data[0..1] and the second takes data[2].
-                Array.Copy(data, ws, tempData, 0, tempData.Length);
+                // wordOffset is the running word offset into the block. With words 2 and 1, the
+                // first setting takes data[0..1] and the second takes data[2].
+                Array.Copy(data, wordOffset, tempData, 0, tempData.Length);
                 var value = ValueHandler.ProcessValue(tempData, setting.Value);
                 if (value != null)
                 {
                     setting.Value.Value = value;
                     setting.Value.IsDirty = false;
                 }
-                ws += tempData.Length;
+                wordOffset += tempData.Length;
             }
         }
         private bool InitializeConnection(IDevice device, out string errorOut)

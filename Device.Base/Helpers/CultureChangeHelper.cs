@@ -13,7 +13,7 @@ namespace Device.Base.Helpers
     {
         public static void ChangeCulture(string culture)
         {
-            bool flag = true;
+            bool changed = true;
             // Captured before switching so the user's number and date formats can be copied onto
             // the new culture.
             var oldCulture = Thread.CurrentThread.CurrentCulture;
@@ -21,7 +21,7 @@ namespace Device.Base.Helpers
             {
                 // "auto" leaves the thread culture and resource culture as they were.
                 case "auto":
-                    flag = false;
+                    changed = false;
                     break;
                 case "cs":
                     Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = new CultureInfo("cs");
@@ -57,10 +57,10 @@ namespace Device.Base.Helpers
                     catch (Exception)
                     {
                     }
-                    flag = false;
+                    changed = false;
                     break;
             }
-            if (flag)
+            if (changed)
             {
                 // Clones are writable, while the formats of a read-only culture cannot be
                 // assigned; one shared instance is given to both cultures.

@@ -72,7 +72,7 @@ namespace Device.Base.Helpers
 
                 // Skips writing back when the change originated in the box, which would otherwise
                 // reset the caret.
-                if (!(bool)GetisUpdating(pwdBox))
+                if (!GetisUpdating(pwdBox))
                 {
                     pwdBox.Password = (string)e.NewValue;
                 }

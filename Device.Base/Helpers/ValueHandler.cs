@@ -74,8 +74,7 @@ namespace Device.Base.Helpers
                 {
                     // Only the low byte of the register is kept and is sign-extended. Example:
                     // 0x00FF gives -1.
-                    sbyte nonnegativeint = (SByte) inputs[0];
-                    return (int) nonnegativeint;
+                    return (int)(sbyte)inputs[0];
                 }
                 case ModbusDataTypes.Int16:
                     return inputs.Length == 1
@@ -87,8 +86,7 @@ namespace Device.Base.Helpers
                     return inputs.Length == 2 ? BitConverter.ToSingle(GetByteArray(inputs, setting.ByteOrder), 0): 0;
                 case ModbusDataTypes.UInt8:
                 {
-                    byte nonnegativeuint = (Byte) inputs[0];
-                    return (int) nonnegativeuint;
+                    return (int)(byte)inputs[0];
                 }
                 case ModbusDataTypes.UInt16:
                     return inputs.Length == 1 ? BitConverter.ToUInt16(GetByteArray(inputs, setting.ByteOrder), 0): 0;

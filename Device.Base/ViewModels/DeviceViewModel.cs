@@ -247,14 +247,14 @@ namespace Device.Base.ViewModels
                         return;
                     }
 
-                    TreeItem tree = _selectedNode.Data as TreeItem;
+                    TreeItem item = _selectedNode.Data as TreeItem;
 
-                    if (tree?.Tag == null)
+                    if (item?.Tag == null)
                     {
                         return;
                     }
 
-                    switch (tree.Tag.ToString().Trim())
+                    switch (item.Tag.ToString().Trim())
                     {
                         case "Communication":
                             {
@@ -561,34 +561,30 @@ namespace Device.Base.ViewModels
                             // succeeded; an error from the source stops the run before any copy.
                             if (SelectedDevices != null && SelectedDevices.Any())
                             {
-                                using (var uploadItemEnumerator = SelectedDevices.GetEnumerator())
+                                foreach (UploadItem uploadItem in SelectedDevices)
                                 {
-                                    while (uploadItemEnumerator.MoveNext())
+                                    IDevice extraDevice = CreateUploadDevice(Device, uploadItem.Hostname, uploadItem.ID);
+
+                                    // One failed target does not stop the loop; its message is
+                                    // kept on the item and its icon shows the failure while
+                                    // the rest continue.
+                                    result = await UploadSettingsAsync(extraDevice, true);
+
+                                    BitmapImage icon;
+                                    if (string.IsNullOrWhiteSpace(result))
                                     {
-                                        UploadItem uploadItem = uploadItemEnumerator.Current;
-                                        IDevice extraDevice = CreateUploadDevice(Device, uploadItem.Hostname, uploadItem.ID);
-
-                                        // One failed target does not stop the loop; its message is
-                                        // kept on the item and its icon shows the failure while
-                                        // the rest continue.
-                                        result = await UploadSettingsAsync(extraDevice, true);
-
-                                        BitmapImage icon;
-                                        if (string.IsNullOrWhiteSpace(result))
-                                        {
-                                            icon = new BitmapImage(new Uri("pack://application:,,,/Device.Resources;component/Resources/Images/CheckPassIcon.png", UriKind.Absolute));
-                                        }
-                                        else
-                                        {
-                                            uploadItem.Result = result;
-
-                                            icon = new BitmapImage(new Uri("pack://application:,,,/Device.Resources;component/Resources/Images/CrossFailIcon.png", UriKind.Absolute));
-                                        }
-
-                                        // Frozen, so the view can show an icon made on a worker thread.
-                                        icon.Freeze();
-                                        uploadItem.Icon = icon;
+                                        icon = new BitmapImage(new Uri("pack://application:,,,/Device.Resources;component/Resources/Images/CheckPassIcon.png", UriKind.Absolute));
                                     }
+                                    else
+                                    {
+                                        uploadItem.Result = result;
+
+                                        icon = new BitmapImage(new Uri("pack://application:,,,/Device.Resources;component/Resources/Images/CrossFailIcon.png", UriKind.Absolute));
+                                    }
+
+                                    // Frozen, so the view can show an icon made on a worker thread.
+                                    icon.Freeze();
+                                    uploadItem.Icon = icon;
                                 }
                             }
                         }
