@@ -82,7 +82,7 @@ namespace Device.Resources.Classes
             SetStyle();
         }
         /// <summary>
-        /// Сhange window style.
+        /// Change window style.
         /// </summary>
         private void SetStyle()
         {
